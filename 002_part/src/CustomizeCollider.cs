@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class CustomizeCollider : MonoBehaviour
+{
+    public bool Check;
+    void Start()
+    {
+
+    }
+
+    CapsuleCollider lastCollider;
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Checking the box in the Inspector builds colliders once, then clears itself.
+    /// </summary>
+    void OnDrawGizmos()
+    {
+        if (Check)
+        {
+            Check = false;
+            lastCollider = gameObject.AddComponent<CapsuleCollider>();
+            AddColl(gameObject);
+        }
+    }
+
+    /// <summary>
+    /// Each collider is sized from a child's local offset: it starts at the parent and reaches the
+    /// child. Children named with "ik" are skipped along with their subtrees.
+    /// </summary>
+    void AddColl(GameObject g)
+    {
+        int Count = g.transform.childCount;
+        for (int i = 0; i < Count; i++)
+        {
+            GameObject NewCheckGO = g.transform.GetChild(i).gameObject;
+            if (NewCheckGO.name.Contains("ik"))
+            {
+                continue;
+            }
+                
+            Ray ray = new Ray(Vector3.zero, NewCheckGO.transform.localPosition.normalized);
+            float Magnitude = NewCheckGO.transform.localPosition.magnitude;
+            lastCollider.center = ray.GetPoint(Magnitude / 2);
+            lastCollider.height = Magnitude;
+            // Radius is a tenth of the length, e.g. offset 0.5 gives height 0.5, radius 0.05.
+            lastCollider.radius = Magnitude / 10;
+            lastCollider = NewCheckGO.AddComponent<CapsuleCollider>();
+            lastCollider.direction = 0;
+            AddColl(NewCheckGO);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class MultipleLightMaps : MonoBehaviour
+{
+    public Texture2D test;
+
+    // Use this for initialization
+    void Start()
+    {
+        // Switch reschedules itself, swapping lightmap sets every 0.4 to 1.0 seconds.
+        Invoke("Switch", Random.Range(0.4f, 1.0f));
+    }
+    public int Index = 1;
+    public int NumberOfLightMap = 1;
+    void Switch()
+    {
+        
+        Index = Index == 1 ? 2 : 1;
+        //Switches the lightmap data beetween the two that are stored
+        InitLightmaps(NumberOfLightMap, Index);
+        Invoke("Switch", Random.Range(0.4f, 1.0f));
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    void InitLightmaps(int YourlightmapNumber, int _Index)
+    {
+        LightmapData[] LightMap = LightmapSettings.lightmaps;
+
+        LightmapSettings.lightmapsMode = LightmapsMode.SeparateDirectional;
+        // LightmapSettings.lightmaps must hold at least YourlightmapNumber entries, else indexing
+        // throws.
+        for (int i = 0; i < YourlightmapNumber; i++)
+        {
+            test = LightMap[i].lightmapNear;
+            string Types = "LightMap/" + _Index + "/";
+
+            // Loads e.g. "LightMap/2/LightmapColor-0" from Resources; a missing file gives null.
+            Texture2D TexFar = Resources.Load(Types + "LightmapColor-" + i, typeof(Texture2D)) as Texture2D;
+            LightMap[i].lightmapFar = TexFar;
+            LightMap[i].lightmapNear = Resources.Load(Types + "LightmapScale-" + i, typeof(Texture2D)) as Texture2D;
+        }
+        // Changes take effect only once the array is assigned back.
+        LightmapSettings.lightmaps = LightMap;
+        print(LightmapSettings.bakedColorSpace);
+    }
+}

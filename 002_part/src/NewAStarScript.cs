@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class NewNode
+{
+    public float SourceScore;
+    public float DestinationScore;
+    public float TotalScore;
+    public NewNode Parent;
+    public Vector3 Position;
+    public NewNode(Vector3 loc, NewNode P, Vector3 Destination, float Quanta)
+    {
+        Position = loc;
+        Parent = P;
+        if (P != null)
+        {
+            
+            SourceScore = P.SourceScore + 1;
+        }
+        else
+        {
+            SourceScore = 0;
+        }
+        // Straight-line distance in steps, so goal 6 units away with Quanta 3 gives 2.
+        DestinationScore = (loc - Destination).magnitude / Quanta;
+        TotalScore = DestinationScore + SourceScore;
+    }
+}
+/// <summary>
+/// Open list that keeps the node with the lowest score added so far at the end, for PopBestNode to
+/// take.
+/// </summary>
+public class BestNodeList
+{
+    public List<NewNode> nodelist;
+    public BestNodeList()
+    {
+        nodelist = new List<NewNode>();
+    }
+
+    public void Add(NewNode n)
+    {
+        if (nodelist.Count == 0)
+        {
+            nodelist.Add(n);
+        }
+        else
+        {
+            // Compares only with the current last node: a lower score goes last, otherwise the new
+            // node is slotted in before it. Earlier entries stay unordered.
+            NewNode first = nodelist[nodelist.Count - 1];
+            if (n.TotalScore < first.TotalScore)
+            {
+                nodelist.Add(n);
+
+            }
+            else
+            {
+
+                NewNode temp = first;
+                nodelist[nodelist.Count - 1] = n;
+                nodelist.Add(temp);
+
+            }
+        }
+        
+    }
+    /// <summary>
+    /// Throws on an empty list, since index -1 is read; check Count first.
+    /// </summary>
+    public NewNode PopBestNode()
+    {
+        int Length = nodelist.Count - 1;
+        NewNode best = nodelist[Length];
+        nodelist.RemoveAt(Length);
+        return best;
+    }
+}
+
+public class NewBehaviourScript : MonoBehaviour {
+    int i = 0;
+
+	// Use this for initialization
+	void Start () {
+        
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	    
+	}
+}

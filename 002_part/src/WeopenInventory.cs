@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no fields or behaviour.
+/// </summary>
+public class WeopenInventory : MonoBehaviour {
+
+}
