@@ -3,7 +3,7 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
-public class NewBehaviourScript : MonoBehaviour
+public partial class NewBehaviourScript : MonoBehaviour
 {
     public navMesh navMeshScript;
     public List<Vector3> path;

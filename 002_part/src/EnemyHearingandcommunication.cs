@@ -15,7 +15,7 @@ public class EnemyHearingAndCommunication:MonoBehaviour
     {
         float Range = 0;
 
-        if (s.source == SoundSources.Source.STEP)
+        if (s.source == SoundSources.Source.FOOTSTEPS)
         {
             Range = 10f;
         }

@@ -77,17 +77,6 @@ public class BestNodeList
     }
 }
 
-public class NewBehaviourScript : MonoBehaviour {
+public partial class NewBehaviourScript : MonoBehaviour {
     int i = 0;
-
-	// Use this for initialization
-	void Start () {
-        
-		
-	}
-	
-	// Update is called once per frame
-	void Update () {
-	    
-	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FileIO;
 
 public class SetupMenu : MonoBehaviour
 {
@@ -295,7 +294,7 @@ public class SetupMenu : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (PRIDALIN.InputX.enabled)
+        if (AIS.InputX.enabled)
         {
             MenuInteraction();
         }
@@ -352,9 +351,9 @@ public class SetupMenu : MonoBehaviour
 
     void MainMenu()
     {
-        if (PRIDALIN.InputX.GetMouseButtonDown(0))
+        if (AIS.InputX.GetMouseButtonDown(0))
         {
-            Vector2 mousePos = PRIDALIN.InputX.mousePosition;
+            Vector2 mousePos = AIS.InputX.mousePosition;
             mousePos.y = Screen.height - mousePos.y;
             GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
             if (Mesh_StartGame.rect.Contains(mousePos))
@@ -490,9 +489,9 @@ public class SetupMenu : MonoBehaviour
     }
     void LevelScreenMenu()
     {
-        if (PRIDALIN.InputX.GetMouseButtonDown(0))
+        if (AIS.InputX.GetMouseButtonDown(0))
         {
-            Vector2 mousePos = PRIDALIN.InputX.mousePosition;
+            Vector2 mousePos = AIS.InputX.mousePosition;
 
 
             mousePos.y = Screen.height - mousePos.y;
@@ -976,6 +975,7 @@ public class SetupMenu : MonoBehaviour
         GUIPlanes.Set(GameObject.Find("Camera_WeaponSelection").GetComponent<Camera>(), "WeaponScreen");
 
         Mesh_SettingsShopMore[0] = new GUIPlanes("Settings", new Rect(717, 6, 79, 72), Settings_Shop_More[0], 40, true);
+        Mesh_SettingsShopMore[1] = new GUIPlanes("Shop", new Rect(822, 6, 79, 72), Settings_Shop_More[1], 40, true);
         Mesh_SettingsShopMore[2] = new GUIPlanes("More", new Rect(927, 6, 79, 72), Settings_Shop_More[2], 40, true);
         WeaponsGUIGroup.Clear();
         LevelScreen_Mesh_BG = new GUIPlanes("LevelScreen_BG", new Rect(0, 0, 1024, 768), WeaponSelectionBG, 100, true);
@@ -1102,9 +1102,9 @@ public class SetupMenu : MonoBehaviour
     void WeaponSelectionOperation()
     {
 
-        if (PRIDALIN.InputX.GetMouseButtonDown(0))
+        if (AIS.InputX.GetMouseButtonDown(0))
         {
-            Vector2 mousePos = PRIDALIN.InputX.mousePosition;
+            Vector2 mousePos = AIS.InputX.mousePosition;
 
             mousePos.y = Screen.height - mousePos.y;
 
@@ -1113,6 +1113,12 @@ public class SetupMenu : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
                 optionScrn.enabled = true;
                 this.enabled = false;
+            }
+            else if (Mesh_SettingsShopMore[1].rect.Contains(mousePos))//Shop
+            {
+                GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
+                ShowShopScreen(true, "WeaponScreen");
+                return;
             }
             // The Settings tap does not return, so the back button and other hits on the same tap
             // are still tested after this screen is disabled.
@@ -1387,7 +1393,7 @@ public class SetupMenu : MonoBehaviour
     }
     void OnGUI()
     {
-        if (PRIDALIN.InputX.enabled && MenuIndex == MenuType.LevelScreen && !isDayNightSelectionScreen)
+        if (AIS.InputX.enabled && MenuIndex == MenuType.LevelScreen && !isDayNightSelectionScreen)
         {
             if (!isLevelOpen[1])
                 GUI.DrawTexture(LevelScreen_Mesh_LvlText[1].rect, (Texture)Tex_LockButton);
@@ -1428,9 +1434,9 @@ public class SetupMenu : MonoBehaviour
 
     void Operation_ShopScreen()
     {
-        if (PRIDALIN.InputX.GetMouseButtonDown(0))
+        if (AIS.InputX.GetMouseButtonDown(0))
         {
-            Vector2 mousePos = PRIDALIN.InputX.mousePosition;
+            Vector2 mousePos = AIS.InputX.mousePosition;
 
 
             mousePos.y = Screen.height - mousePos.y;
