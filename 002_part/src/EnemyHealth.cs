@@ -83,7 +83,7 @@ public class EnemyHealth : MonoBehaviour {
 
 		if(bltclass.weaponParameters.WeaponType == WeaponParameters.Weapon.Melee)
 		{
-			if(bltclass.weaponParameters.attackMode == WeaponParameters.MeleeAttackType.Single)
+			if(bltclass.weaponParameters.attackMode == WeaponParameters.AttackMode.CRITICALHIT)
 				{
 					// A single melee attack sets health below zero, so it always kills.
 					Health = -1;

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds no fields or behaviour.
+/// The player's weapons, each carrying a WeaponID; registers itself as Constants.plrWpnInvntry.
 /// </summary>
 public class WeopenInventory : MonoBehaviour {
-
+  public GameObject[] WeaponsInventory;
+  void Awake () { Constants.plrWpnInvntry = this; }
 }

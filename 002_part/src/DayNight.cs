@@ -1,0 +1,5 @@
+public static class DayNight
+{
+    public enum STATE { DAY, NIGHT }
+    public static STATE DayNightState;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LoadingScreen : MonoBehaviour
+{
+    public static string SceneName;
+
+    void Start()
+    {
+        Application.LoadLevel(SceneName);
+    }
+}

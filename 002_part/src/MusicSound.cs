@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MusicSound : MonoBehaviour
+{
+    public void SetMusicOnOff(bool on)
+    {
+        GetComponent<AudioSource>().volume = on ? 1 : 0;
+    }
+}

@@ -1,0 +1,5 @@
+// Part of the Unity engine stand-in: ColorSpace.
+namespace UnityEngine
+{
+    public enum ColorSpace { Uninitialized = -1, Gamma, Linear }
+}

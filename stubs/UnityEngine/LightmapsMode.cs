@@ -1,0 +1,5 @@
+// Part of the Unity engine stand-in: LightmapsMode.
+namespace UnityEngine
+{
+    public enum LightmapsMode { NonDirectional, CombinedDirectional, SeparateDirectional }
+}

@@ -1,0 +1,7 @@
+// Part of the Unity engine stand-in: MeshRenderer.
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer
+    {
+    }
+}

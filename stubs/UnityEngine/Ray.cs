@@ -1,0 +1,10 @@
+// Part of the Unity engine stand-in: Ray.
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the Unity engine stand-in: RaycastHit.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Vector3 point;
+        public Vector3 normal;
+        public float distance;
+        public Collider collider;
+        public Transform transform { get { return collider ? collider.transform : null; } }
+    }
+}
