@@ -110,7 +110,7 @@ public static class MenuScenes
         GameObject popup = new GameObject("CrossPromotionPopup");
         popup.transform.position = new Vector3(0, -4.3f, 0);
         DownloadPopUpAtStart_New download = popup.AddComponent<DownloadPopUpAtStart_New>();
-        download.MarketURL = "https://play.google.com/store/apps/details?id=com.pridalin.othergame";
+        download.MarketURL = "market://details?id=cross.promotion.game";
         PopupButton("NoToPopUp", -3, popup, download);
         PopupButton("YesToPopUp", 1, popup, download);
 

@@ -115,7 +115,7 @@ public static class Program
         GameObject go = FindAny(objectName);
         if (go == null) return;
         Transform t = go.transform;
-        Console.WriteLine(go.name + (go.activeSelf ? " active" : " inactive") + (go.activeInHierarchy ? "" : " (hidden)")
+        Console.WriteLine(go.name + (go.activeSelf ? " active" : " inactive") + (go.activeInHierarchy ? "" : " (hidden)") + (go.isStatic ? " static" : "")
             + " position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale);
         Renderer renderer = go.GetComponent<Renderer>();
         if (renderer != null && renderer.sharedMaterial != null)
@@ -129,8 +129,24 @@ public static class Program
         foreach (Component c in Host.ComponentsOf(go))
         {
             Behaviour b = c as Behaviour;
-            Console.WriteLine("  " + c.GetType().Name + (b == null ? "" : b.enabled ? " enabled" : " disabled"));
+            Console.WriteLine("  " + c.GetType().Name + (b == null ? "" : b.enabled ? " enabled" : " disabled") + Values(c));
         }
+    }
+
+    /// <summary>
+    /// The values a user reads in the inspector: a script's public fields of plain types, what a
+    /// particle emitter and a line renderer hold.
+    /// </summary>
+    static string Values(Component c)
+    {
+        if (c is ParticleEmitter) return " emit=" + ((ParticleEmitter)c).emit;
+        if (c is LineRenderer) return " positions=" + string.Join(" ", ((LineRenderer)c).Positions);
+        if (c.GetType().Assembly != typeof(SetupMenu).Assembly) return "";
+        string text = "";
+        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            if (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string) || f.FieldType == typeof(Vector3))
+                text += " " + f.Name + "=" + f.GetValue(c);
+        return text;
     }
 
     /// <summary>

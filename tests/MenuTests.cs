@@ -309,7 +309,7 @@ public class MenuTests : IDisposable
         Host.ReleaseMouse(0, new Vector2(x, 42));
         Drive.Frames(0.7f);
         Assert.Null(GameObject.Find("CrossPromotionPopup"));
-        Assert.Equal(opensStore, log.ToString().Contains("OpenURL https://play.google.com"));
+        Assert.Equal(opensStore, log.ToString().Contains("OpenURL market://"));
     }
 
     [Fact]

@@ -39,6 +39,7 @@ namespace UnityEngine
             GUIRecords.Clear();
             Time.now = Time.deltaTime = 0;
             Time.timeScale = 1;
+            AudioListener.volume = 1;
             SetScreenSize(1024, 768);
             EditorMode = false;
             Application.loadedLevelName = "";
