@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -5,6 +6,26 @@ using UnityEngine;
 /// </summary>
 public static class Drive
 {
+    /// <summary>Starts a scene afresh: the engine reset and PlayerPrefs in a new, empty file.</summary>
+    public static void Load(string scene)
+    {
+        MenuScenes.Register();
+        GameplayScene.Register();
+        OtherScenes.Register();
+        Host.Reset();
+        Host.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.txt");
+        File.Delete(Host.PlayerPrefsPath);
+        Host.LoadScene(scene);
+    }
+
+    /// <summary>The object of that name, active or not.</summary>
+    public static GameObject Find(string name)
+    {
+        foreach (GameObject go in Host.AllGameObjects())
+            if (go.name == name) return go;
+        return null;
+    }
+
     public static void Frames(float seconds)
     {
         for (float t = 0; t < seconds; t += 1f / 30f)

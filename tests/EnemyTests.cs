@@ -12,12 +12,6 @@ public class EnemyTests
         void ActivateRagdollExplosion(Vector3 shooter) { Message = "ActivateRagdollExplosion"; }
     }
 
-    public EnemyTests()
-    {
-        MenuScenes.Register();
-        GameplayScene.Register();
-    }
-
     static T Get<T>(string name) where T : Component
     {
         return GameplayTests.Get<T>(name);

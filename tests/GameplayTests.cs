@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,17 +8,9 @@ public class GameplayTests
     // post-mission screen's.
     const float BGX = 90, BGY = 77;
 
-    public GameplayTests()
-    {
-        MenuScenes.Register();
-        GameplayScene.Register();
-    }
-
     internal static void Load()
     {
-        Host.Reset();
-        Host.PlayerPrefsPath = Path.GetTempFileName();
-        Host.LoadScene("RevivePart2");
+        Drive.Load("RevivePart2");
     }
 
     internal static T Get<T>(string name) where T : Component

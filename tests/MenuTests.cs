@@ -12,7 +12,6 @@ public class MenuTests : IDisposable
 
     public MenuTests()
     {
-        MenuScenes.Register();
         AIS.InputX.enabled = true;
         OptionScreen.isMusicOn = OptionScreen.isSoundOn = true;
         SetupMenu.RedirectToScreen = SetupMenu.MenuType.MainMenu;
@@ -24,9 +23,7 @@ public class MenuTests : IDisposable
 
     static SetupMenu Menu(string prefs = "")
     {
-        Host.Reset();
-        Host.PlayerPrefsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
-        Host.LoadScene("StartingMenuScreen");
+        Drive.Load("StartingMenuScreen");
         foreach (string kv in prefs.Split(',', StringSplitOptions.RemoveEmptyEntries))
             PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
         Drive.Frames(1.1f);
@@ -36,7 +33,6 @@ public class MenuTests : IDisposable
     static void Tap(float x, float y) { Drive.Click(x * S, y * S); }
     static void Press(float x, float y) { Host.PressMouse(0, new Vector2(x * S, Screen.height - y * S)); Host.Step(1f / 30f); }
     static bool Shown(string group) { return GUIPlanes.GetGUIGroup(group).activeSelf; }
-    static GameObject Find(string name) { foreach (GameObject g in Host.AllGameObjects()) if (g.name == name) return g; return null; }
 
     static List<string> Texts()
     {
@@ -121,14 +117,14 @@ public class MenuTests : IDisposable
         StartGame();
         Slot(0);
         Assert.Equal(1.1f, LevelManager.level);
-        Assert.True(Find("Night").activeSelf && !Find("LevelText_0").activeSelf);
+        Assert.True(Drive.Find("Night").activeSelf && !Drive.Find("LevelText_0").activeSelf);
         Night();
         Assert.Equal(DayNight.STATE.NIGHT, DayNight.DayNightState);
         Assert.True(Shown("WeaponScreen") && !Shown("LevelScreen"));
         Back();
         Assert.Equal(SetupMenu.MenuType.LevelScreen, menu.MenuIndex);
         Back();
-        Assert.True(!Find("Night").activeSelf && Find("LevelText_0").activeSelf);
+        Assert.True(!Drive.Find("Night").activeSelf && Drive.Find("LevelText_0").activeSelf);
         Back();
         Assert.Equal(SetupMenu.MenuType.MainMenu, menu.MenuIndex);
     }
@@ -141,37 +137,37 @@ public class MenuTests : IDisposable
         Assert.Equal(new[] { true, true, false, false, false, false }, menu.isLevelOpen);
         Assert.Equal(4, Host.GUIRecords.FindAll(r => r.Texture == "LockButton").Count);
         Slot(2);
-        Assert.True(Find("LevelText_2").activeSelf && !Find("Night").activeSelf);
+        Assert.True(Drive.Find("LevelText_2").activeSelf && !Drive.Find("Night").activeSelf);
         Slot(1);
         Assert.Equal(1.2f, LevelManager.level);
-        Assert.True(Find("Night").activeSelf);
+        Assert.True(Drive.Find("Night").activeSelf);
     }
 
     [Fact]
     public void WeaponScreenPagesPopupBuyAmmoAndPlay()
     {
         WeaponScreen("DOLLARS=5000");
-        Assert.True(Find("WP-Grop0").activeSelf && !Find("WP-Grop1").activeSelf);
+        Assert.True(Drive.Find("WP-Grop0").activeSelf && !Drive.Find("WP-Grop1").activeSelf);
         Assert.Contains("$ 2500", Texts());
         Tap(941, 576);
-        Assert.True(Find("WP-Grop1").activeSelf && !Find("WP-Grop0").activeSelf);
+        Assert.True(Drive.Find("WP-Grop1").activeSelf && !Drive.Find("WP-Grop0").activeSelf);
         Tap(82, 576);
-        Assert.True(Find("WP-Grop0").activeSelf);
+        Assert.True(Drive.Find("WP-Grop0").activeSelf);
 
         Weapon(1);
-        Assert.True(Find("WeaponPopUpParent").activeSelf && Find("Buy").activeSelf);
+        Assert.True(Drive.Find("WeaponPopUpParent").activeSelf && Drive.Find("Buy").activeSelf);
         List<string> texts = Texts();
         foreach (string stat in new[] { "m4", "30", "80 ms", "12", "100" }) Assert.Contains(stat, texts);
         BuyOrEquip();
         Assert.Equal(2500, Constants.Dollars);
         Assert.Equal(1, PlayerPrefs.GetInt("WEAPON_BOUGHT_M4"));
-        Assert.True(Find("Equip").activeSelf && Find("AddAmmo").activeSelf);
+        Assert.True(Drive.Find("Equip").activeSelf && Drive.Find("AddAmmo").activeSelf);
         AddAmmo();
         Assert.Equal(2500 - 360, Constants.Dollars);
         Assert.Equal(2140, PlayerPrefs.GetInt("DOLLARS"));
         Assert.Contains("130", Texts());
         Back();
-        Assert.False(Find("WeaponPopUpParent").activeSelf);
+        Assert.False(Drive.Find("WeaponPopUpParent").activeSelf);
 
         StringWriter log = Log();
         Press(512, 551);
@@ -188,7 +184,7 @@ public class MenuTests : IDisposable
         BuyOrEquip();
         Assert.Equal(299, Constants.Dollars);
         Assert.Equal(0, PlayerPrefs.GetInt("WEAPON_BOUGHT_M4"));
-        Assert.True(Find("Buy").activeSelf);
+        Assert.True(Drive.Find("Buy").activeSelf);
         Back();
         Weapon(0); // AK 47, owned from the start; a refill costs 300
         AddAmmo();
@@ -204,11 +200,11 @@ public class MenuTests : IDisposable
         Weapon(1);
         BuyOrEquip();
         Assert.Equal("AK 47#AK 47#M4", PlayerPrefs.GetString("EQUIPED"));
-        Assert.True(Find("UnEquip").activeSelf);
+        Assert.True(Drive.Find("UnEquip").activeSelf);
         BuyOrEquip();
         Assert.Equal("AK 47#AK 47", PlayerPrefs.GetString("EQUIPED"));
         Assert.Equal(0, PlayerPrefs.GetInt("IS_EQUIPED_m4"));
-        Assert.True(Find("Equip").activeSelf);
+        Assert.True(Drive.Find("Equip").activeSelf);
     }
 
     [Theory]
@@ -283,15 +279,15 @@ public class MenuTests : IDisposable
         SetupMenu menu = Menu();
         Tap(969, 503); // options open: Escape does nothing
         Drive.Key(KeyCode.Escape);
-        Assert.False(Find("ExitScreen").activeSelf);
+        Assert.False(Drive.Find("ExitScreen").activeSelf);
         Tap(727, 510);
         Drive.Key(KeyCode.Escape);
-        Assert.True(Find("ExitScreen").activeSelf);
+        Assert.True(Drive.Find("ExitScreen").activeSelf);
         Assert.False(AIS.InputX.enabled);
         StartGame();
         Drive.Key(KeyCode.Escape);
         Assert.Equal(SetupMenu.MenuType.MainMenu, menu.MenuIndex);
-        Assert.True(Find("ExitScreen").activeSelf);
+        Assert.True(Drive.Find("ExitScreen").activeSelf);
     }
 
     [Theory]
@@ -316,14 +312,14 @@ public class MenuTests : IDisposable
     public void ScreenPlanesShareOnePackedSheetUntilTheNextMenu()
     {
         Menu();
-        Renderer bg = Find("Main_BG").GetComponent<Renderer>(), start = Find("StartGame").GetComponent<Renderer>();
+        Renderer bg = Drive.Find("Main_BG").GetComponent<Renderer>(), start = Drive.Find("StartGame").GetComponent<Renderer>();
         Texture2D sheet = (Texture2D)bg.sharedMaterial.mainTexture;
         Assert.Same(bg.sharedMaterial, start.sharedMaterial);
         Assert.True(sheet.width <= 2048 && sheet.height <= 2048);
         Vector2[] uv = start.GetComponent<MeshFilter>().mesh.uv;
         Assert.Equal(239f, (uv[3].x - uv[0].x) * sheet.width, 2);
         Assert.Equal(110f, (uv[3].y - uv[0].y) * sheet.height, 2);
-        Assert.Null(Find("ShopClose").GetComponent<Renderer>().sharedMaterial.mainTexture);
+        Assert.Null(Drive.Find("ShopClose").GetComponent<Renderer>().sharedMaterial.mainTexture);
         Menu();
         Assert.True(sheet == null);
     }
@@ -331,9 +327,8 @@ public class MenuTests : IDisposable
     [Fact]
     public void LoadingSceneLoadsSceneName()
     {
-        Host.Reset();
         LoadingScreen.SceneName = "Story";
-        Host.LoadScene("LoadingScene");
+        Drive.Load("LoadingScene");
         Host.Step(1f / 30f);
         Assert.Equal("Story", Application.loadedLevelName);
     }
@@ -341,8 +336,7 @@ public class MenuTests : IDisposable
     [Fact]
     public void StoryShowsFramesThenReturnsToMenu()
     {
-        Host.Reset();
-        Host.LoadScene("Story");
+        Drive.Load("Story");
         Renderer screen = GameObject.Find("StoryScreen").GetComponent<Renderer>();
         Drive.Frames(0.1f);
         Assert.StartsWith("Story_", screen.sharedMaterial.mainTexture.name);

@@ -8,24 +8,6 @@ using Xunit;
 [Collection("Engine")]
 public class OtherTests
 {
-    public OtherTests()
-    {
-        MenuScenes.Register();
-        OtherScenes.Register();
-    }
-
-    static void Load(string scene)
-    {
-        Host.Reset();
-        Host.PlayerPrefsPath = Path.GetTempFileName();
-        Host.LoadScene(scene);
-    }
-
-    static GameObject Any(string name)
-    {
-        return Host.AllGameObjects().First(g => g.name == name);
-    }
-
     static void Hold(KeyCode key, float seconds)
     {
         Host.PressKey(key);
@@ -51,20 +33,20 @@ public class OtherTests
     [Fact]
     public void Emit_EmitsAtOnceOrAfterItsDelay()
     {
-        Load("Emit");
+        Drive.Load("Emit");
         Host.Step(1f / 30f);
-        Assert.True(Any("Emitter0").GetComponent<ParticleEmitter>().emit);
+        Assert.True(Drive.Find("Emitter0").GetComponent<ParticleEmitter>().emit);
         Drive.Frames(1.9f);
-        Assert.False(Any("Emitter2").GetComponent<ParticleEmitter>().emit);
+        Assert.False(Drive.Find("Emitter2").GetComponent<ParticleEmitter>().emit);
         Drive.Frames(0.2f);
-        Assert.True(Any("Emitter2").GetComponent<ParticleEmitter>().emit);
+        Assert.True(Drive.Find("Emitter2").GetComponent<ParticleEmitter>().emit);
     }
 
     [Fact]
     public void Walker_GoesRoundTheWallToTheCamera()
     {
-        Load("NewBehaviourScript");
-        Transform walker = Any("Walker").transform;
+        Drive.Load("NewBehaviourScript");
+        Transform walker = Drive.Find("Walker").transform;
         float widest = 0;
         for (int i = 0; i < 450; i++)
         {
@@ -80,8 +62,8 @@ public class OtherTests
     [Fact]
     public void FindPath_GoesRoundAWallInClearSteps_OrGivesNothingPastItsLimit()
     {
-        Load("NewBehaviourScript");
-        navMesh nav = Any("navMesh").GetComponent<navMesh>();
+        Drive.Load("NewBehaviourScript");
+        navMesh nav = Drive.Find("navMesh").GetComponent<navMesh>();
         Vector3 from = new Vector3(0, 0, -10), to = new Vector3(0, 0, 10.5f);
         List<Vector3> path = nav.findPath(from, to);
         Assert.Equal(from, path[0]);
@@ -122,7 +104,7 @@ public class OtherTests
     [Fact]
     public void LevelChoiceDemo_FlipsDayNightAndLoadsTheChosenLevel()
     {
-        Load("LevelChoiceDemo");
+        Drive.Load("LevelChoiceDemo");
         DayNight.STATE state = DayNight.DayNightState;
         Drive.Click(550, 150);
         Assert.NotEqual(state, DayNight.DayNightState);
@@ -135,21 +117,21 @@ public class OtherTests
     [Fact]
     public void TestGUI_ClickTogglesThePlaneUnderIt()
     {
-        Load("TestGUI");
+        Drive.Load("TestGUI");
         Host.Step(1f / 30f);
         Drive.Click(98, 200);
-        Assert.False(Any("btn").activeSelf);
-        Assert.True(Any("btn1").activeSelf);
+        Assert.False(Drive.Find("btn").activeSelf);
+        Assert.True(Drive.Find("btn1").activeSelf);
         Drive.Click(98, 200);
-        Assert.True(Any("btn").activeSelf);
+        Assert.True(Drive.Find("btn").activeSelf);
     }
 
     [Fact]
     public void GUIScale_PlacesAndSizesItsPlane()
     {
-        Load("GUIScale");
+        Drive.Load("GUIScale");
         Host.Step(1f / 30f);
-        Transform plane = Any("Button").transform;
+        Transform plane = Drive.Find("Button").transform;
         Assert.Equal(768, Camera.main.orthographicSize);
         Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(58.5f, 768 - 247.5f, 10)), plane.position);
         Assert.Equal(new Vector3(194, 1, 950), plane.localScale);
@@ -160,7 +142,7 @@ public class OtherTests
     {
         string log = Output(() =>
         {
-            Load("Test");
+            Drive.Load("Test");
             Host.Step(1f / 30f);
             Drive.Click(320, 320);
             Drive.Click(320, 530);
@@ -182,9 +164,9 @@ public class OtherTests
     [Fact]
     public void AStar_DrawsAPathRoundTheWall()
     {
-        Load("AStarAlgorithm");
+        Drive.Load("AStarAlgorithm");
         Drive.Frames(5);
-        AStarAlgorithm search = Any("AStar").GetComponent<AStarAlgorithm>();
+        AStarAlgorithm search = Drive.Find("AStar").GetComponent<AStarAlgorithm>();
         Assert.True(search.PathFound);
         List<Vector3> points = search.l.Positions;
         Assert.Equal(new Vector3(0, 0, 9), points[0]);
@@ -196,25 +178,25 @@ public class OtherTests
     [Fact]
     public void Animations_KeepPlayingWhileTheSplineTurns()
     {
-        Load("AnimationAndMove");
+        Drive.Load("AnimationAndMove");
         Drive.Frames(2);
-        Assert.True(Any("Soldier").GetComponent<Animation>().IsPlaying("W_R_Walk_F"));
-        Near(60, Any("spline").transform.localEulerAngles.x, 1.5f);
-        Load("MultipleAnimation");
+        Assert.True(Drive.Find("Soldier").GetComponent<Animation>().IsPlaying("W_R_Walk_F"));
+        Near(60, Drive.Find("spline").transform.localEulerAngles.x, 1.5f);
+        Drive.Load("MultipleAnimation");
         Drive.Frames(2.5f);
-        Assert.True(Any("Soldier").GetComponent<Animation>().IsPlaying("W_R_Run_F"));
-        Assert.True(Vector3.Distance(new Vector3(100, 100, 100).normalized, Any("spline").transform.forward) < 0.01f);
+        Assert.True(Drive.Find("Soldier").GetComponent<Animation>().IsPlaying("W_R_Run_F"));
+        Assert.True(Vector3.Distance(new Vector3(100, 100, 100).normalized, Drive.Find("spline").transform.forward) < 0.01f);
     }
 
     [Fact]
     public void Markers_PulseScaleAndTexture()
     {
-        Load("DynamicMarker");
+        Drive.Load("DynamicMarker");
         Drive.Frames(1.5f);
-        Near(Mathf.PingPong(Time.time, 1), Any("Marker").transform.localScale.x);
-        Load("MarkerAnimation");
+        Near(Mathf.PingPong(Time.time, 1), Drive.Find("Marker").transform.localScale.x);
+        Drive.Load("MarkerAnimation");
         Drive.Frames(1.5f);
-        Material m = Any("Marker").GetComponent<Renderer>().sharedMaterial;
+        Material m = Drive.Find("Marker").GetComponent<Renderer>().sharedMaterial;
         float scale = Mathf.PingPong(Time.time, 2) + 1;
         Near(scale, m.mainTextureScale.x);
         Near((1 - scale) / 2, m.mainTextureOffset.y);
@@ -223,8 +205,8 @@ public class OtherTests
     [Fact]
     public void MeshAnimation_BurstsAwayFromTheExplosionAfterFiveSeconds()
     {
-        Load("MeshAnimation");
-        MeshFilter filter = Any("Mesh").GetComponent<MeshFilter>();
+        Drive.Load("MeshAnimation");
+        MeshFilter filter = Drive.Find("Mesh").GetComponent<MeshFilter>();
         Vector3 before = filter.sharedMesh.vertices[0], blast = new Vector3(0, -1, 0);
         Drive.Frames(4.9f);
         Assert.Equal(before, filter.mesh.vertices[0]);
@@ -237,9 +219,9 @@ public class OtherTests
     [Fact]
     public void Hair_ArrowKeysShiftTheTextureScale()
     {
-        Load("Hair");
+        Drive.Load("Hair");
         Hold(KeyCode.UpArrow, 0.5f);
-        Material m = Any("Hair").GetComponent<Renderer>().material;
+        Material m = Drive.Find("Hair").GetComponent<Renderer>().material;
         Assert.Equal(1, m.mainTextureScale.x);
         Near(0.5f, m.mainTextureScale.y, 0.05f);
         Hold(KeyCode.DownArrow, 0.25f);
@@ -250,8 +232,8 @@ public class OtherTests
     [Fact]
     public void Jump_RisesEasingOutThenFallsBackToTheGround()
     {
-        Load("JumpingScript");
-        Transform jumper = Any("Jumper").transform;
+        Drive.Load("JumpingScript");
+        Transform jumper = Drive.Find("Jumper").transform;
         Drive.Frames(0.5f);
         while (!jumper.GetComponent<CharacterController>().isGrounded) Host.Step(1f / 30f);
         float ground = jumper.position.y;
@@ -272,8 +254,8 @@ public class OtherTests
     [Fact]
     public void The4D_BouncesOffTheWalls()
     {
-        Load("The4D");
-        Transform ball = Any("Ball").transform;
+        Drive.Load("The4D");
+        Transform ball = Drive.Find("Ball").transform;
         Vector3 heading = ball.forward;
         for (int i = 0; i < 90; i++)
         {
@@ -286,9 +268,9 @@ public class OtherTests
     [Fact]
     public void RandomNumbers_StayInRangeWithTheirRunningAverage()
     {
-        Load("RandomNumberGen");
-        Any("Numbers").GetComponent<RandomNumberGen>().Range = 4;
-        TextMesh text = Any("Numbers").GetComponent<TextMesh>();
+        Drive.Load("RandomNumberGen");
+        Drive.Find("Numbers").GetComponent<RandomNumberGen>().Range = 4;
+        TextMesh text = Drive.Find("Numbers").GetComponent<TextMesh>();
         float sum = 0;
         for (int i = 1; i <= 100; i++)
         {
@@ -304,8 +286,8 @@ public class OtherTests
     [Fact]
     public void FrameRateCamera_RendersAtItsFrameRate()
     {
-        Load("FrameRateCamera");
-        Camera camera = Any("Main Camera").GetComponent<Camera>();
+        Drive.Load("FrameRateCamera");
+        Camera camera = Drive.Find("Main Camera").GetComponent<Camera>();
         int last = 0, rendered = 0;
         for (int i = 1; i <= 90; i++)
         {
@@ -321,8 +303,8 @@ public class OtherTests
     [Fact]
     public void MultipleLightMaps_SwapsBetweenTheTwoSets()
     {
-        Load("MultipleLightMaps");
-        MultipleLightMaps maps = Any("LightMaps").GetComponent<MultipleLightMaps>();
+        Drive.Load("MultipleLightMaps");
+        MultipleLightMaps maps = Drive.Find("LightMaps").GetComponent<MultipleLightMaps>();
         HashSet<int> seen = new HashSet<int>();
         for (int i = 0; i < 90; i++)
         {
@@ -337,45 +319,45 @@ public class OtherTests
     [Fact]
     public void RunTimeStaticAndREADFILE_MarkStaticAndPrintTheText()
     {
-        Load("RunTimeStatic");
-        Assert.True(Any("Static").isStatic);
-        string log = Output(() => { Load("READFILE"); Host.Step(1f / 30f); });
+        Drive.Load("RunTimeStatic");
+        Assert.True(Drive.Find("Static").isStatic);
+        string log = Output(() => { Drive.Load("READFILE"); Host.Step(1f / 30f); });
         Assert.Contains("level=1.1\nenemies=11", log.Replace("\r", ""));
     }
 
     [Fact]
     public void EditorTools_ActWhenTheirBoxIsTicked()
     {
-        Load("CustomizeCollider");
+        Drive.Load("CustomizeCollider");
         Host.EditorMode = true;
         Host.Step(1f / 30f);
-        Assert.Null(Any("Hips").GetComponent<CapsuleCollider>());
-        Any("Hips").GetComponent<CustomizeCollider>().Check = true;
+        Assert.Null(Drive.Find("Hips").GetComponent<CapsuleCollider>());
+        Drive.Find("Hips").GetComponent<CustomizeCollider>().Check = true;
         Host.Step(1f / 30f);
-        CapsuleCollider hips = Any("Hips").GetComponent<CapsuleCollider>(), spine = Any("Spine").GetComponent<CapsuleCollider>();
+        CapsuleCollider hips = Drive.Find("Hips").GetComponent<CapsuleCollider>(), spine = Drive.Find("Spine").GetComponent<CapsuleCollider>();
         Assert.Equal(new Vector3(0, 0.5f, 0), hips.center);
         Near(1, hips.height);
         Near(0.1f, hips.radius);
         Near(0.5f, spine.height);
         Assert.Equal(0, spine.direction);
-        Assert.NotNull(Any("Head").GetComponent<CapsuleCollider>());
-        Assert.Null(Any("Arm_ik").GetComponent<CapsuleCollider>());
-        Assert.False(Any("Hips").GetComponent<CustomizeCollider>().Check);
+        Assert.NotNull(Drive.Find("Head").GetComponent<CapsuleCollider>());
+        Assert.Null(Drive.Find("Arm_ik").GetComponent<CapsuleCollider>());
+        Assert.False(Drive.Find("Hips").GetComponent<CustomizeCollider>().Check);
 
-        Load("Scriopttttt");
+        Drive.Load("Scriopttttt");
         Host.EditorMode = true;
-        Any("Source").GetComponent<Scriopttttt>().ChangeTexture = true;
+        Drive.Find("Source").GetComponent<Scriopttttt>().ChangeTexture = true;
         Host.Step(1f / 30f);
-        Transform target = Any("Target").transform;
+        Transform target = Drive.Find("Target").transform;
         Assert.Equal(new Vector3(1, 2, 3), target.position);
         Assert.Equal(new Vector3(2, 2, 2), target.localScale);
-        Assert.Same(Any("Holder").transform, target.parent);
+        Assert.Same(Drive.Find("Holder").transform, target.parent);
     }
 
     [Fact]
     public void ToggleSound_TurnsTheListenerOffAndOn()
     {
-        Load("GUISoundManager");
+        Drive.Load("GUISoundManager");
         bool on = GUISoundManager.isSoundOn;
         GUISoundManager.ToggleSound();
         Assert.Equal(on ? 0 : 1, AudioListener.volume);

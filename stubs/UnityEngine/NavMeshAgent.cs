@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: NavMeshAgent, moving straight on x/z toward its destination and facing where it goes (no real navmesh).
+// Part of the Unity engine stand-in: NavMeshAgent, moving straight on x/z toward its destination (no real navmesh).
 using System;
 
 namespace UnityEngine
@@ -23,7 +23,6 @@ namespace UnityEngine
             if (!hasPath || dist <= stoppingDistance || dist < 1e-5f || Time.deltaTime <= 0) return;
             Vector3 step = d / dist * Mathf.Min(speed * Time.deltaTime, dist);
             transform.position += step;
-            transform.rotation = Quaternion.LookRotation(d);
             motion = step / Time.deltaTime;
         }
     }
