@@ -29,7 +29,16 @@ public static class OtherScenes
         Host.RegisterScene("READFILE", () => new GameObject("Reader").AddComponent<READFILE>().metaData = new TextAsset("level=1.1\nenemies=11"));
         Host.RegisterScene("CustomizeCollider", Bones);
         Host.RegisterScene("Scriopttttt", CopyTransform);
-        Host.RegisterScene("GUISoundManager", () => { MainCamera(Vector3.zero).gameObject.AddComponent<AudioListener>(); new GameObject("SoundManager").AddComponent<GUISoundManager>(); });
+        Host.RegisterScene("GUISoundManager", () =>
+        {
+            MainCamera(Vector3.zero).gameObject.AddComponent<AudioListener>();
+            new GameObject("SoundManager").AddComponent<GUISoundManager>();
+            // A button in the middle of the screen that calls ToggleSound, as the game's UI would.
+            GameObject button = new GameObject("SoundButton");
+            button.transform.position = new Vector3(0, 0, 5);
+            button.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+            button.AddComponent<SoundButton>();
+        });
     }
 
     static Camera MainCamera(Vector3 position)

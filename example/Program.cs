@@ -135,12 +135,13 @@ public static class Program
 
     /// <summary>
     /// The values a user reads in the inspector: a script's public fields of plain types, what a
-    /// particle emitter and a line renderer hold.
+    /// particle emitter, a line renderer and a mesh filter hold.
     /// </summary>
     static string Values(Component c)
     {
         if (c is ParticleEmitter) return " emit=" + ((ParticleEmitter)c).emit;
         if (c is LineRenderer) return " positions=" + string.Join(" ", ((LineRenderer)c).Positions);
+        if (c is MeshFilter && ((MeshFilter)c).sharedMesh != null) return " vertices=" + string.Join(" ", ((MeshFilter)c).sharedMesh.vertices);
         if (c.GetType().Assembly != typeof(SetupMenu).Assembly) return "";
         string text = "";
         foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
