@@ -84,11 +84,7 @@ namespace UnityEngine
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-            else rotation = Quaternion.Euler(eulers) * rotation;
-        }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
