@@ -78,10 +78,11 @@ public static class GameplayScene
         player.AddComponent<CapsuleCollider>();
         player.AddComponent<PlayerController>();
         Obj("AimingPoint", player.transform, Vector3.up * 0.5f);
-        GameObject rifle = Obj("AK47", player.transform, Vector3.zero), sniper = Obj("Dragunov", player.transform, Vector3.zero);
-        rifle.AddComponent<WeaponID>().Name = "AK47";
+        // Named as GunsData names them: WeaponID keeps the ammo under the weapon screen's key.
+        GameObject rifle = Obj("AK 47", player.transform, Vector3.zero), sniper = Obj("Sniper", player.transform, Vector3.zero);
+        rifle.AddComponent<WeaponID>().Name = "AK 47";
         rifle.GetComponent<WeaponID>().NumberOfAmmo = 120;
-        sniper.AddComponent<WeaponID>().Name = "Dragunov";
+        sniper.AddComponent<WeaponID>().Name = "Sniper";
         sniper.GetComponent<WeaponID>().NumberOfAmmo = 20;
         player.AddComponent<WeopenInventory>().WeaponsInventory = new[] { rifle, sniper };
 
@@ -142,7 +143,11 @@ public static class GameplayScene
         EnemyBrain brain = go.AddComponent<EnemyBrain>();
         brain._EnemyType = type;
         brain.FieldOfView = fieldOfView;
-        Placeholders.Animation(go, "RunRifle", "Walk", "StandingShoot", "Hide", "Die", "DieHead", "Hurt1", "Hurt2");
+        Animation animation = Placeholders.Animation(go, "RunRifle", "Walk", "StandingShoot", "Hide", "Die", "DieHead", "Hurt1", "Hurt2");
+        // As the game's model does, the guard starts on its default clip and its shooting clip loops;
+        // the engine stand-in has no wrap modes, so that placeholder clip outlasts any run.
+        animation["StandingShoot"].clip.length = 3600;
+        animation.Play("RunRifle");
         go.AddComponent<AudioSource>();
         EnemyController controller = go.AddComponent<EnemyController>();
         controller.FireLineObject = Obj("FireLine", go.transform, new Vector3(0, 0.5f, 0.7f));

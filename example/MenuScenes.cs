@@ -57,7 +57,6 @@ public static class MenuScenes
 
         GameObject exitScreen = new GameObject("ExitScreen");
         exitScreen.SetActive(false);
-        exitScreen.AddComponent<InputMngr>();
 
         main.tag = "MainCamera";
         main.transform.position = new Vector3(0, 0, -10);
@@ -106,8 +105,10 @@ public static class MenuScenes
         menu.Tex_ShopScreen = Tex("ShopScreen", 1024, 768);
         menu.Tex_LockButton = Tex("LockButton", 268, 91);
 
-        // Cross-promotion popup along the bottom of the main camera's view (60 px a unit).
+        // Cross-promotion popup along the bottom of the main camera's view (60 px a unit); its
+        // InputMngr holds the menu's input off until the popup is answered and destroyed.
         GameObject popup = new GameObject("CrossPromotionPopup");
+        popup.AddComponent<InputMngr>();
         popup.transform.position = new Vector3(0, -4.3f, 0);
         DownloadPopUpAtStart_New download = popup.AddComponent<DownloadPopUpAtStart_New>();
         download.MarketURL = "market://details?id=cross.promotion.game";

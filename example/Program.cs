@@ -105,7 +105,9 @@ public static class Program
         if (go == null) return;
         Component component = go.GetComponent(componentName);
         FieldInfo field = component.GetType().GetField(fieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-        object parsed = field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture);
+        string[] xyz = value.Split(' ');
+        object parsed = field.FieldType == typeof(Vector3) ? new Vector3(Number(xyz[0]), Number(xyz[1]), Number(xyz[2]))
+            : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture);
         field.SetValue(component, parsed);
         Console.WriteLine(objectName + "." + componentName + "." + fieldName + " = " + parsed);
     }
@@ -135,10 +137,17 @@ public static class Program
 
     /// <summary>
     /// The values a user reads in the inspector: a script's public fields of plain types, what a
-    /// particle emitter, a line renderer and a mesh filter hold.
+    /// particle emitter, a line renderer and a mesh filter hold, the clip an animation plays and
+    /// what an audio source sounds.
     /// </summary>
     static string Values(Component c)
     {
+        if (c is Animation) return " playing=" + (Host.PlayingClip((Animation)c) ?? "none");
+        if (c is AudioSource)
+        {
+            AudioSource a = (AudioSource)c;
+            return " clip=" + (a.clip ? a.clip.name : "none") + " volume=" + a.volume + (a.isPlaying ? " playing" : " silent");
+        }
         if (c is ParticleEmitter) return " emit=" + ((ParticleEmitter)c).emit;
         if (c is LineRenderer) return " positions=" + string.Join(" ", ((LineRenderer)c).Positions);
         if (c is MeshFilter && ((MeshFilter)c).sharedMesh != null) return " vertices=" + string.Join(" ", ((MeshFilter)c).sharedMesh.vertices);

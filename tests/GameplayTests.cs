@@ -22,16 +22,16 @@ public class GameplayTests
     public void TapOnBGPausesSavesAmmoAndLevelOpensTheLevelScreen()
     {
         Load();
-        PlayerPrefs.SetInt("WEAPON_AMMOAK47", 50);
+        PlayerPrefs.SetInt("WEAPON_AMMOAK 47", 50);
         Drive.Frames(1);
-        WeaponID ak = Get<WeaponID>("AK47");
+        WeaponID ak = Get<WeaponID>("AK 47");
         Assert.Equal(50, ak.NumberOfAmmo);
         ak.NumberOfAmmo = 42;
         Drive.Click(BGX, BGY);
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Get<CustomJoyStick>("CameraFollowPoint").enabled);
-        Assert.Equal(42, PlayerPrefs.GetInt("WEAPON_AMMOAK47"));
-        Assert.Equal(20, PlayerPrefs.GetInt("WEAPON_AMMODRAGUNOV"));
+        Assert.Equal(42, PlayerPrefs.GetInt("WEAPON_AMMOAK 47"));
+        Assert.Equal(20, PlayerPrefs.GetInt("WEAPON_AMMOSNIPER"));
         Drive.Click(486, 284);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("StartingMenuScreen", Application.loadedLevelName);

@@ -21,12 +21,18 @@ public class MenuTests : IDisposable
 
     public void Dispose() { Console.SetOut(stdout); }
 
-    static SetupMenu Menu(string prefs = "")
+    /// <summary>Starts the menu and, unless told not to, answers the cross-promotion popup with No.</summary>
+    static SetupMenu Menu(string prefs = "", bool answerPopup = true)
     {
         Drive.Load("StartingMenuScreen");
         foreach (string kv in prefs.Split(',', StringSplitOptions.RemoveEmptyEntries))
             PlayerPrefs.SetInt(kv.Split('=')[0], int.Parse(kv.Split('=')[1]));
         Drive.Frames(1.1f);
+        if (answerPopup)
+        {
+            Drive.Click(220, 558);
+            Drive.Frames(0.6f);
+        }
         return GameObject.Find("Main Camera").GetComponent<SetupMenu>();
     }
 
@@ -274,7 +280,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void EscapeOnMainMenuShowsExitScreenThatBlocksInput()
+    public void EscapeOnMainMenuTogglesExitScreen()
     {
         SetupMenu menu = Menu();
         Tap(969, 503); // options open: Escape does nothing
@@ -283,19 +289,22 @@ public class MenuTests : IDisposable
         Tap(727, 510);
         Drive.Key(KeyCode.Escape);
         Assert.True(Drive.Find("ExitScreen").activeSelf);
-        Assert.False(AIS.InputX.enabled);
-        StartGame();
         Drive.Key(KeyCode.Escape);
-        Assert.Equal(SetupMenu.MenuType.MainMenu, menu.MenuIndex);
-        Assert.True(Drive.Find("ExitScreen").activeSelf);
+        Assert.False(Drive.Find("ExitScreen").activeSelf);
+        StartGame();
+        Assert.Equal(SetupMenu.MenuType.LevelScreen, menu.MenuIndex);
     }
 
     [Theory]
     [InlineData("NoToPopUp", 220, false)]
     [InlineData("YesToPopUp", 460, true)]
-    public void PopupButtonShrinksThenClosesPopup(string button, float x, bool opensStore)
+    public void PopupHoldsMenuInputUntilAButtonClosesIt(string button, float x, bool opensStore)
     {
-        Menu();
+        SetupMenu menu = Menu(answerPopup: false);
+        StartGame();
+        Drive.Key(KeyCode.Escape);
+        Assert.Equal(SetupMenu.MenuType.MainMenu, menu.MenuIndex);
+        Assert.False(Drive.Find("ExitScreen").activeSelf);
         StringWriter log = Log();
         Host.PressMouse(0, new Vector2(x, 42));
         Host.Step(1f / 30f);
@@ -306,6 +315,8 @@ public class MenuTests : IDisposable
         Drive.Frames(0.7f);
         Assert.Null(GameObject.Find("CrossPromotionPopup"));
         Assert.Equal(opensStore, log.ToString().Contains("OpenURL market://"));
+        StartGame();
+        Assert.Equal(SetupMenu.MenuType.LevelScreen, menu.MenuIndex);
     }
 
     [Fact]

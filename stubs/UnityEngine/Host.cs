@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -31,6 +32,13 @@ namespace UnityEngine
         public static void ReleaseKey(KeyCode key) { Input.Queue(key, false); }
         public static List<GameObject> AllGameObjects() { return new List<GameObject>(GameObject.all); }
         public static List<Component> ComponentsOf(GameObject go) { return new List<Component>(go.components); }
+
+        /// <summary>The name of the clip an Animation is playing, or null; the Animation keeps it private.</summary>
+        public static string PlayingClip(Animation animation)
+        {
+            object current = typeof(Animation).GetField("current", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(animation);
+            return animation.isPlaying ? ((AnimationState)current).name : null;
+        }
 
         public static void Reset()
         {
