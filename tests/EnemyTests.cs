@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -93,6 +95,80 @@ public class EnemyTests
         Assert.True(InnerScreen_MissionDone.CurrentLevelScore >= 750);
         Assert.False(soldier.MyGun.activeSelf || soldier._theEnemyMovent.enabled);
         Assert.Equal(soldier.transform, GameObject.Find("BloodSpray(Clone)").transform.parent);
+    }
+
+    [Fact]
+    public void AGuardKilledWhileAwareOfThePlayerFallsSilent()
+    {
+        GameplayTests.Load();
+        Drive.Frames(2.1f);
+        EnemyHealth guard = Get<EnemyHealth>("Guard_Watch");
+        Assert.True(guard._EnemyBrain.isAwareOfPlayer);
+        guard.DamageAquired(Hit(guard.transform.position, WeaponParameters.Weapon.Melee, WeaponParameters.AttackMode.CRITICALHIT, 0));
+        Drive.Frames(1.2f);
+        AudioSource voice = guard.GetComponent<AudioSource>();
+        for (int i = 0; i < 140; i++)
+        {
+            Host.Step(1f / 30f);
+            Assert.False(voice.isPlaying);
+        }
+    }
+
+    [Fact]
+    public void ASoldierSeesOnlyInsideItsConeAndRunsOneAILoop()
+    {
+        GameplayTests.Load();
+        GameObject.Find("Guard_Watch").SetActive(false);
+        TheEnemyHealth soldier = Get<TheEnemyHealth>("Enemy_Watch");
+        // The player, 28 units away, stands 80 degrees off the soldier's facing; its cone is 60.
+        soldier.transform.eulerAngles = new Vector3(0, 215, 0);
+        Drive.Frames(14);
+        Assert.False(soldier._theEnemyMovent.isAwareOfPlayer);
+        soldier.transform.LookAt(GameObject.Find("TheShooter").transform);
+        Transform brain = soldier._theEnemyMovent.transform;
+        HashSet<GameObject> seen = new HashSet<GameObject>();
+        List<float> shots = new List<float>();
+        for (int i = 0; i < 360; i++)
+        {
+            Host.Step(1f / 30f);
+            foreach (GameObject g in Host.AllGameObjects())
+                if (g.name == "One shot audio" && Vector3.Distance(g.transform.position, brain.position) < 0.5f && seen.Add(g))
+                    shots.Add(Time.time);
+        }
+        Assert.True(soldier._theEnemyMovent.isAwareOfPlayer);
+        Assert.True(shots.Count >= 4);
+        // One AI loop ticks every 0.3 to 0.6 s and fires at most once a tick.
+        for (int i = 1; i < shots.Count; i++)
+            Assert.True(shots[i] - shots[i - 1] > 0.25f);
+    }
+
+    [Fact]
+    public void SearchAndHideLookNoFartherThanTheSoldierSees()
+    {
+        GameplayTests.Load();
+        GameObject.Find("Guard_Watch").SetActive(false);
+        // A hall on layer 0 fills the level, so no open space lies along any ray; a wall keeps the
+        // player out of the soldier's sight, and a crate on layer 14 stands by as cover.
+        new GameObject("Hall").AddComponent<BoxCollider>().size = new Vector3(400, 4, 400);
+        GameObject wall = new GameObject("Wall_Between"), crate = new GameObject("Crate");
+        wall.AddComponent<BoxCollider>().size = new Vector3(2, 4, 2);
+        crate.AddComponent<BoxCollider>();
+        crate.layer = 14;
+        TheEnemyHealth soldier = Get<TheEnemyHealth>("Enemy_Watch");
+        TheEnemyMovement brain = soldier._theEnemyMovent;
+        Drive.Frames(10.2f);
+        Assert.Equal(0, (int)Time.time % 5);
+        brain.AimingPoint = GameObject.Find("AimingPoint");
+        wall.transform.position = (brain.transform.position + brain.AimingPoint.transform.position) / 2;
+        crate.transform.position = brain.transform.position + Vector3.right * 2;
+        EnemyHearingAndCommunication.LastPositionOfPlayerWhenSoundWasHeard = soldier.transform.position;
+        brain.SendMessage("EnemyAIActive", null, SendMessageOptions.RequireReceiver);
+        Vector3 searched = EnemyHearingAndCommunication.LastPositionOfPlayerWhenSoundWasHeard;
+        Assert.Equal(soldier.transform.position.y, searched.y);
+        Assert.InRange(Vector3.Distance(searched, soldier.transform.position), 0, brain.RangeOfView + 1);
+        brain.SendMessage("InvokeHide", null, SendMessageOptions.RequireReceiver);
+        Vector3 cover = brain.HiddenSpotObject.GetComponent<Collider>().bounds.center;
+        Assert.InRange(Vector3.Distance(brain.navMeshAgent.destination, cover), 1, brain.RangeOfView + 1);
     }
 
     [Fact]

@@ -199,16 +199,33 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
+    public void WeaponStatsReadTheSameWhereCommasMarkDecimals()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            WeaponScreen();
+            Weapon(1);
+            Assert.Contains("80 ms", Texts());
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void EquipAndUnequipWriteTheEquipedString()
     {
         WeaponScreen("WEAPON_BOUGHT_M4=1");
-        Assert.Equal("AK 47#AK 47", PlayerPrefs.GetString("EQUIPED"));
+        Assert.Equal("AK 47#", PlayerPrefs.GetString("EQUIPED"));
         Weapon(1);
         BuyOrEquip();
-        Assert.Equal("AK 47#AK 47#M4", PlayerPrefs.GetString("EQUIPED"));
+        Assert.Equal("AK 47#M4", PlayerPrefs.GetString("EQUIPED"));
         Assert.True(Drive.Find("UnEquip").activeSelf);
         BuyOrEquip();
-        Assert.Equal("AK 47#AK 47", PlayerPrefs.GetString("EQUIPED"));
+        Assert.Equal("AK 47#", PlayerPrefs.GetString("EQUIPED"));
         Assert.Equal(0, PlayerPrefs.GetInt("IS_EQUIPED_m4"));
         Assert.True(Drive.Find("Equip").activeSelf);
     }

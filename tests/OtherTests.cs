@@ -206,6 +206,9 @@ public class OtherTests
     public void MeshAnimation_BurstsAwayFromTheExplosionAfterFiveSeconds()
     {
         Drive.Load("MeshAnimation");
+        // Mesh and explosion moved off the origin together: the burst is the same in the mesh's space.
+        Drive.Find("Mesh").transform.position = new Vector3(3, 0, 0);
+        Drive.Find("Explosion").transform.position = new Vector3(3, -1, 0);
         MeshFilter filter = Drive.Find("Mesh").GetComponent<MeshFilter>();
         Vector3 before = filter.sharedMesh.vertices[0], blast = new Vector3(0, -1, 0);
         Drive.Frames(4.9f);
@@ -343,6 +346,16 @@ public class OtherTests
         Assert.NotNull(Drive.Find("Head").GetComponent<CapsuleCollider>());
         Assert.Null(Drive.Find("Arm_ik").GetComponent<CapsuleCollider>());
         Assert.False(Drive.Find("Hips").GetComponent<CustomizeCollider>().Check);
+
+        // A second bone beside the spine sizes the hips' collider, not the last one made.
+        Drive.Load("CustomizeCollider");
+        Host.EditorMode = true;
+        Transform leg = new GameObject("Leg").transform;
+        leg.parent = Drive.Find("Hips").transform;
+        leg.localPosition = new Vector3(0, -3, 0);
+        Drive.Find("Hips").GetComponent<CustomizeCollider>().Check = true;
+        Host.Step(1f / 30f);
+        Near(3, Drive.Find("Hips").GetComponent<CapsuleCollider>().height);
 
         Drive.Load("Scriopttttt");
         Host.EditorMode = true;

@@ -34,6 +34,7 @@ public class CustomizeCollider : MonoBehaviour
     void AddColl(GameObject g)
     {
         int Count = g.transform.childCount;
+        CapsuleCollider parentCollider = lastCollider;
         for (int i = 0; i < Count; i++)
         {
             GameObject NewCheckGO = g.transform.GetChild(i).gameObject;
@@ -51,6 +52,7 @@ public class CustomizeCollider : MonoBehaviour
             lastCollider = NewCheckGO.AddComponent<CapsuleCollider>();
             lastCollider.direction = 0;
             AddColl(NewCheckGO);
+            lastCollider = parentCollider;
         }
     }
 }

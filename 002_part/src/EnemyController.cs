@@ -217,9 +217,9 @@ public class EnemyController : MonoBehaviour {
             {
                 if (SoundHeard)
                 {
-                    // Called every frame while SoundHeard is set, so many ForgetIfSoundWasHeard
-                    // calls queue up; the first one to run clears the flag.
-                    Invoke("ForgetIfSoundWasHeard", Random.Range(7, 15));
+                    // One ForgetIfSoundWasHeard at a time; a new sound restarts it.
+                    if (!IsInvoking("ForgetIfSoundWasHeard"))
+                        Invoke("ForgetIfSoundWasHeard", Random.Range(7, 15));
                     SoundHeardAndMovement();
                 }
                 // Not an else-if: a static guard can turn to a sound and to a hit in the same
@@ -247,7 +247,8 @@ public class EnemyController : MonoBehaviour {
                     HittedAndMovement();
                 }else if (SoundHeard)
                 {
-                    Invoke("ForgetIfSoundWasHeard", Random.Range(7, 15));
+                    if (!IsInvoking("ForgetIfSoundWasHeard"))
+                        Invoke("ForgetIfSoundWasHeard", Random.Range(7, 15));
                     SoundHeardAndMovement();
                 }
                 else
@@ -365,6 +366,7 @@ public class EnemyController : MonoBehaviour {
         
         SoundLocation = s.SourceLocation;
         SoundHeard = true;
+        CancelInvoke("ForgetIfSoundWasHeard");
         
     }
     private bool toRotate;

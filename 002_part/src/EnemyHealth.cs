@@ -38,11 +38,13 @@ public class EnemyHealth : MonoBehaviour {
 
     void PlayVoice ()
     {
+        if (DeathCalled)
+            return;
         if (_EnemyBrain.isAwareOfPlayer)
         {
             GetComponent<AudioSource>().PlayOneShot(Voices[Random.Range(0, Voices.Count)], 5);
         }
-        // Reschedules itself forever at 3 to 5 second intervals; a voice plays only while aware.
+        // Reschedules itself at 3 to 5 second intervals until death; a voice plays only while aware.
         Invoke("PlayVoice", Random.Range(3f, 5f));
     }
 
@@ -79,6 +81,12 @@ public class EnemyHealth : MonoBehaviour {
 		// Ignores hits after death so a corpse gets no more blood or state changes.
 		if(DeathCalled)
 		return ;
+		// A hit before the delayed Init runs does its lookups now.
+		if(IsInvoking("Init"))
+		{
+			CancelInvoke("Init");
+			Init();
+		}
 
 
 		if(bltclass.weaponParameters.WeaponType == WeaponParameters.Weapon.Melee)
@@ -131,8 +139,9 @@ public class EnemyHealth : MonoBehaviour {
 				// Pauses movement during the hurt sequence; EnableController turns it back on
 				// about 2.6 seconds later unless the guard died.
 				_EnemyController.enabled = false;
-
-
+				// A new hit restarts the sequence, so an earlier hit's timers do not cut it short.
+				CancelInvoke("RevertToStandingShoot");
+				CancelInvoke("EnableController");
 
 			Invoke("HurtAnimation",0.1f);
 

@@ -118,7 +118,7 @@ public class InnerScreen_MissionDone : MonoBehaviour
   }
 	void Update () 
 	{
-		if(InputX.GetMouseButtonDown(0))
+		if(InputX.GetMouseButtonDown(0) && GUIPlanes.GetGUIGroup("Camera_PostMission").activeSelf)
 		{
 			Vector2 pos = InputX.mousePosition;
 			pos.y = Screen.height - pos.y;

@@ -50,8 +50,9 @@ public class JumpingScript : MonoBehaviour
             }
         }
 
-        // Landing ends any jump and restarts the fall timer, so the next fall begins slowly.
-        if (chrCntrl.isGrounded)
+        // Landing restarts the fall timer, so the next fall begins slowly; a jump still rising is
+        // not ended by the ground it leaves.
+        if (chrCntrl.isGrounded && !jumped)
         {
             jumped = false;
             totalGone = 0;

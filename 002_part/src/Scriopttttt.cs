@@ -23,10 +23,10 @@ public class Scriopttttt : MonoBehaviour {
     {
         if (ChangeTexture == true)
         {
+            Target.parent = transform.parent;
             Target.position = transform.position;
             Target.eulerAngles = transform.eulerAngles;
             Target.localScale = transform.localScale;
-            Target.parent = transform.parent;
             ChangeTexture = false;
         }
     }

@@ -294,7 +294,7 @@ public class SetupMenu : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (AIS.InputX.enabled)
+        if (AIS.InputX.enabled && !IsInvoking("PostStart"))
         {
             MenuInteraction();
         }
@@ -774,9 +774,10 @@ public class SetupMenu : MonoBehaviour
     //*************** EQUIP WEAPONS ***************//
     public static void DoEquipOrUnEquip(string _nameOfWeapn, bool doEquip)
     {
-        // An empty name with doEquip true falls into the removal branch. PostStart uses that call
-        // to rebuild the EQUIPED string and re-flag AK 47 without adding anything to the list.
-        if (doEquip && _nameOfWeapn != string.Empty)
+        // An empty name, or AK 47 (always written first below), with doEquip true falls into the
+        // removal branch. PostStart uses that call to rebuild the EQUIPED string and re-flag AK 47
+        // without adding anything to the list.
+        if (doEquip && _nameOfWeapn != string.Empty && _nameOfWeapn.ToLower() != "ak 47")
         {
             // List.Add does not check for duplicates. A name equipped twice, for example by
             // PreLoadEquippedWeapons on each entry to the popup, shows up twice in EQUIPED, and
@@ -890,9 +891,9 @@ public class SetupMenu : MonoBehaviour
             string[] dataStr1 = RawData.Split(new char[] { '#' });
             CustomDebug.Log("GUN :: " + dataStr1[0]);
             string Name = dataStr1[0];
-            float DelayBtwnFire = float.Parse(dataStr1[1]); ;
-            float Power = float.Parse(dataStr1[2]); ;
-            float ReloadLimit = float.Parse(dataStr1[3]); ;
+            float DelayBtwnFire = float.Parse(dataStr1[1], System.Globalization.CultureInfo.InvariantCulture); ;
+            float Power = float.Parse(dataStr1[2], System.Globalization.CultureInfo.InvariantCulture); ;
+            float ReloadLimit = float.Parse(dataStr1[3], System.Globalization.CultureInfo.InvariantCulture); ;
 
 
             WeaponData data = new WeaponData();

@@ -264,9 +264,9 @@ public class TheEnemyMovement : MonoBehaviour
 
 		Vector3 vel = SpeedOfCharacter;
 
-		// Zero x+z motion while the agent has speed means blocked, so idle plays instead of
+		// No x or z motion while the agent has speed means blocked, so idle plays instead of
 		// walking in place.
-		if((vel.x + vel.z) == 0 && navMeshAgent.speed != 0 && !isHiddenProcess)
+		if(vel.x == 0 && vel.z == 0 && navMeshAgent.speed != 0 && !isHiddenProcess)
 		{
 			if(TheMainObject.GetComponent<Animation>().isPlaying && !TheMainObject.GetComponent<Animation>().IsPlaying(IdleAnimation))
 			{
@@ -438,7 +438,7 @@ public class TheEnemyMovement : MonoBehaviour
 						float blindIncreament = 1;
 						
 						// Walks the ray in 0.05 steps until a 0.6 sphere touches nothing but layer
-						// 9; if the open space never appears this loop does not end.
+						// 9, no farther than RangeOfView.
 						int layerBitFilter = ~(1<<9); 
 
 						Vector3 resultPoint = ray.GetPoint(blindIncreament);
@@ -446,7 +446,7 @@ public class TheEnemyMovement : MonoBehaviour
 						
 						Collider[] hitColliders = Physics.OverlapSphere(resultPoint, 0.6f,layerBitFilter );
 						
-						while(hitColliders.Length > 0)
+						while(hitColliders.Length > 0 && blindIncreament < RangeOfView)
 						{
 							blindIncreament+= 0.05f;
 
@@ -532,7 +532,7 @@ public class TheEnemyMovement : MonoBehaviour
 		
 		hitColliders = Physics.OverlapSphere(HideLocation, 0.6f,layerBitFilter );
 		
-		while(hitColliders.Length > 0)
+		while(hitColliders.Length > 0 && PointAlongRay < RangeOfView)
 		{
 			PointAlongRay+= 0.05f;
 
@@ -643,6 +643,7 @@ public class TheEnemyMovement : MonoBehaviour
 			navMeshAgent.destination = HearingErrorManifestation(SourcePos);
 			
            
+            CancelInvoke("ForgetThatSoundWasHeard");
             Invoke("ForgetThatSoundWasHeard", Random.Range(5,10) * Time.timeScale);
 		}
 
@@ -842,8 +843,7 @@ public class TheEnemyMovement : MonoBehaviour
 			int layerBitFilter = ~((1<<2) | (1<<8) | (1<<16) | (1<<17));
 			
 			
-			// toplayer is not normalized, so the test grows looser with distance.
-			bool OnCone = Vector3.Dot(fromCone, toplayer ) > VisionConeCosine;
+			bool OnCone = Vector3.Dot(fromCone, toplayer.normalized ) > VisionConeCosine;
 			
 			
 			if(OnCone && !Physics.Linecast(transform.position , AimingPoint.transform.position, layerBitFilter))
@@ -853,7 +853,9 @@ public class TheEnemyMovement : MonoBehaviour
 				
 				TheMainObject.GetComponent<Animation>().CrossFade(IdleAnimation);
 				
-				Invoke("EnemyAIActive",3 * Time.timeScale);
+				// The AI loop keeps itself alive, so a later sighting starts no second one.
+				if(!IsInvoking("EnemyAIActive"))
+					Invoke("EnemyAIActive",3 * Time.timeScale);
 				
 				
 			}
