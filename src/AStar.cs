@@ -168,34 +168,34 @@ public class AStarAlgorithm : MonoBehaviour {
         {
             return;
         }
-        Node X = OpenSet[index];
+        Node current = OpenSet[index];
      
-        Vector3 up = X.position;
+        Vector3 up = current.position;
         up.z += Quanta;
-        Vector3 down = X.position;
+        Vector3 down = current.position;
         down.z -= Quanta;
-        Vector3 left = X.position;
+        Vector3 left = current.position;
         left.x -= Quanta;
-        Vector3 right = X.position;
+        Vector3 right = current.position;
         right.x += Quanta;
 
         // The node is removed and closed before neighbours are added, so it cannot be re-added as
         // its own neighbour.
         OpenSet.RemoveAt(index);
-        ClosedSet.Add(X.position);
+        ClosedSet.Add(current.position);
 
-        AddNode(X, up);
-        AddNode(X, down);
-        AddNode(X, right);
-        AddNode(X, left);
+        AddNode(current, up);
+        AddNode(current, down);
+        AddNode(current, right);
+        AddNode(current, left);
         if (is3D)
         {
-            Vector3 top = X.position;
+            Vector3 top = current.position;
             top.y += Quanta;
-            Vector3 bottom = X.position;
+            Vector3 bottom = current.position;
             bottom.y -= Quanta;
-            AddNode(X, top);
-            AddNode(X, bottom);
+            AddNode(current, top);
+            AddNode(current, bottom);
         }
 
 
@@ -209,34 +209,34 @@ public class AStarAlgorithm : MonoBehaviour {
         {
             return;
         }
-        Node X=OpenSet[index];
+        Node current=OpenSet[index];
 
 
-        Vector3 up = X.position;
+        Vector3 up = current.position;
         float Q = RandomQuanta();
         up.z += Quanta;
-        Vector3 down = X.position;
+        Vector3 down = current.position;
         down.z -= Quanta;
-        Vector3 left = X.position;
+        Vector3 left = current.position;
         left.x -= Quanta;
-        Vector3 right = X.position;
+        Vector3 right = current.position;
         right.x += Quanta;
 
         OpenSet.RemoveAt(index);
-        ClosedSet.Add(X.position);
+        ClosedSet.Add(current.position);
         
-        AddNode(X, up);
-        AddNode(X, down);
-        AddNode(X,right);
-        AddNode(X, left);
+        AddNode(current, up);
+        AddNode(current, down);
+        AddNode(current,right);
+        AddNode(current, left);
         if (is3D)
         {
-            Vector3 top = X.position;
+            Vector3 top = current.position;
             top.y += Quanta;
-            Vector3 bottom = X.position;
+            Vector3 bottom = current.position;
             bottom.y -= Quanta;
-            AddNode(X, top);
-            AddNode(X, bottom);
+            AddNode(current, top);
+            AddNode(current, bottom);
         }
 
         // Reschedules itself, and also queues CallPerSession extra single expansions at 0,
@@ -260,13 +260,13 @@ public class AStarAlgorithm : MonoBehaviour {
             {
                 if (Physics.Linecast(parent.position, pos) == false)
                 {
-                    Node N = new Node(pos, parent, Destination, Quanta);
-                    OpenSet.Add(N);
+                    Node node = new Node(pos, parent, Destination, Quanta);
+                    OpenSet.Add(node);
                     // The first node with a clear line to the destination ends the search and
                     // draws the route.
-                    if (N.PathFound())
+                    if (node.PathFound())
                     {
-                        FinalNode = N;
+                        FinalNode = node;
                         PathFound = true;
                         ShowPath();
                     }

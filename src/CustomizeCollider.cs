@@ -37,21 +37,21 @@ public class CustomizeCollider : MonoBehaviour
         CapsuleCollider parentCollider = lastCollider;
         for (int i = 0; i < Count; i++)
         {
-            GameObject NewCheckGO = g.transform.GetChild(i).gameObject;
-            if (NewCheckGO.name.Contains("ik"))
+            GameObject child = g.transform.GetChild(i).gameObject;
+            if (child.name.Contains("ik"))
             {
                 continue;
             }
                 
-            Ray ray = new Ray(Vector3.zero, NewCheckGO.transform.localPosition.normalized);
-            float Magnitude = NewCheckGO.transform.localPosition.magnitude;
+            Ray ray = new Ray(Vector3.zero, child.transform.localPosition.normalized);
+            float Magnitude = child.transform.localPosition.magnitude;
             lastCollider.center = ray.GetPoint(Magnitude / 2);
             lastCollider.height = Magnitude;
             // Radius is a tenth of the length, e.g. offset 0.5 gives height 0.5, radius 0.05.
             lastCollider.radius = Magnitude / 10;
-            lastCollider = NewCheckGO.AddComponent<CapsuleCollider>();
+            lastCollider = child.AddComponent<CapsuleCollider>();
             lastCollider.direction = 0;
-            AddColl(NewCheckGO);
+            AddColl(child);
             lastCollider = parentCollider;
         }
     }

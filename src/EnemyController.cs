@@ -163,9 +163,9 @@ public class EnemyController : MonoBehaviour {
         {
             // Pushes the last-fire time 10 seconds ahead, so with the 2 second gap the reload
             // pause is about 12 seconds.
-            ElapseSinceLastFire = Time.time + 10;
+            LastFireTime = Time.time + 10;
         }
-    private float ElapseSinceLastFire;
+    private float LastFireTime;
     private int BulletCounter;
     private void DynamicAwareMovement()
     {
@@ -179,9 +179,9 @@ public class EnemyController : MonoBehaviour {
             }
             // At most one shot every 2 seconds; after 12 shots (counter 0 through 11) the reload
             // delay applies.
-            if ((Time.time - ElapseSinceLastFire) > 2 )
+            if ((Time.time - LastFireTime) > 2 )
             {
-                ElapseSinceLastFire = Time.time;
+                LastFireTime = Time.time;
                 Shoot();
                 if(BulletCounter >10)
                 {
@@ -302,15 +302,15 @@ public class EnemyController : MonoBehaviour {
             RaycastHit hit;
             if (Physics.Raycast(FireLineObject.transform.position, transform.forward, out hit, _EnemyBrain.FieldOfView))
             {
-                Vector3 Collider = hit.point;
-                GameObject GotIt = hit.collider.gameObject;
+                Vector3 hitPoint = hit.point;
+                GameObject hitObject = hit.collider.gameObject;
                 // Damage applies only when the first thing hit is an object named exactly
                 // "TheShooter"; walls in between block it.
-                if (GotIt.name == "TheShooter")
+                if (hitObject.name == "TheShooter")
                 {
 
                     BulletClass _BulletClass = new BulletClass();
-                    _BulletClass.HitPoint = Collider;
+                    _BulletClass.HitPoint = hitPoint;
                     _BulletClass.BulletTag = BulletClass.BULLETTAG.RIFLE;
                     _BulletClass.ShooterLocation = transform.position;
                     _EnemyBrain.ThePlayer.SendMessage("DamageAquired", _BulletClass, SendMessageOptions.DontRequireReceiver);
@@ -334,14 +334,14 @@ public class EnemyController : MonoBehaviour {
             RaycastHit hit;
             if (Physics.Raycast(FireLineObject.transform.position, transform.forward, out hit, _EnemyBrain.FieldOfView))
             {
-                Vector3 Collider = hit.point;
-                GameObject GotIt = hit.collider.gameObject;
-                if (GotIt.name == "TheShooter")
+                Vector3 hitPoint = hit.point;
+                GameObject hitObject = hit.collider.gameObject;
+                if (hitObject.name == "TheShooter")
                 {
 
                     BulletClass _BulletClass = new BulletClass();
 
-                    _BulletClass.HitPoint = Collider;
+                    _BulletClass.HitPoint = hitPoint;
                     _BulletClass.BulletTag = BulletClass.BULLETTAG.SNIPER;
                     _BulletClass.ShooterLocation = transform.position;
                     _EnemyBrain.ThePlayer.SendMessage("DamageAquired", _BulletClass, SendMessageOptions.DontRequireReceiver);

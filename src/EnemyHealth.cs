@@ -103,12 +103,12 @@ public class EnemyHealth : MonoBehaviour {
 				Health-= bltclass.weaponParameters.WeopenPower ;
 		}
 
-        Vector3 Collider = bltclass.HitPoint;
+        Vector3 hitPosition = bltclass.HitPoint;
         GameObject BloodSpray = _bloodSprayPoolManager.GetBloodSpray(false);
-        BloodSpray.transform.position = Collider;
+        BloodSpray.transform.position = hitPosition;
         BloodSpray.transform.rotation = Quaternion.LookRotation((bltclass.ShooterLocation - transform.position).normalized);
         BloodSpray.SetActive(true);
-        GenerateBloodSplatter(Collider);
+        GenerateBloodSplatter(hitPosition);
 
 		_EnemyBrain.HitDirection  = bltclass.ShooterLocation;
 		_EnemyBrain.HitDirection.y = transform.position.y; 
@@ -123,13 +123,13 @@ public class EnemyHealth : MonoBehaviour {
 
 			    DeathCalled =true ;
 
-				if (HeadReference.GetComponent<UnityEngine.Collider>().bounds.Contains(Collider))
+				if (HeadReference.GetComponent<Collider>().bounds.Contains(hitPosition))
 				{
 					HeadShot =true ;
 				}
 
-				Force = ((Collider - bltclass.ShooterLocation ).normalized * 400);
-				HitPoint =Collider ;
+				Force = ((hitPosition - bltclass.ShooterLocation ).normalized * 400);
+				HitPoint =hitPosition ;
 
 				Invoke ("Death",0.1f);
 
@@ -186,10 +186,10 @@ public class EnemyHealth : MonoBehaviour {
         if (Physics.Raycast(pos, -Vector3.up, out hit, 100, layerMask))
         {
             // Lifts the splat 0.01 above the surface so it does not z-fight with the floor.
-            Vector3 Collider = hit.point + Vector3.up * .01f;
-            GameObject GotIt = _BloodSplatterPoolManager.GetObjectFromPool(false);
-            GotIt.transform.position = Collider;
-            GotIt.SetActive(true);
+            Vector3 splatPosition = hit.point + Vector3.up * .01f;
+            GameObject splat = _BloodSplatterPoolManager.GetObjectFromPool(false);
+            splat.transform.position = splatPosition;
+            splat.SetActive(true);
         }
 
     }

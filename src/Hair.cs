@@ -16,21 +16,21 @@ public class Hair : MonoBehaviour
         {
             // Renderer.material gives this renderer its own material copy, so other objects keep
             // their scale.
-            Vector2 NewTextureScal = GetComponent<Renderer>().material.mainTextureScale;
-            NewTextureScal.x += Time.deltaTime;
-            NewTextureScal.y -= Time.deltaTime;
-            NewTextureScal.x = Mathf.Clamp(NewTextureScal.x, 0f, 1f);
-            NewTextureScal.y = Mathf.Clamp(NewTextureScal.y, 0f, 1f);
-            GetComponent<Renderer>().material.mainTextureScale = NewTextureScal;
+            Vector2 NewTextureScale = GetComponent<Renderer>().material.mainTextureScale;
+            NewTextureScale.x += Time.deltaTime;
+            NewTextureScale.y -= Time.deltaTime;
+            NewTextureScale.x = Mathf.Clamp(NewTextureScale.x, 0f, 1f);
+            NewTextureScale.y = Mathf.Clamp(NewTextureScale.y, 0f, 1f);
+            GetComponent<Renderer>().material.mainTextureScale = NewTextureScale;
         }
         if (AIS.InputX.GetKey(KeyCode.DownArrow))
         {
-            Vector2 NewTextureScal = GetComponent<Renderer>().material.mainTextureScale;
-            NewTextureScal.x -= Time.deltaTime;
-            NewTextureScal.y += Time.deltaTime;
-            NewTextureScal.x = Mathf.Clamp(NewTextureScal.x, 0f, 1f);
-            NewTextureScal.y = Mathf.Clamp(NewTextureScal.y, 0f, 1f);
-            GetComponent<Renderer>().material.mainTextureScale = NewTextureScal;
+            Vector2 NewTextureScale = GetComponent<Renderer>().material.mainTextureScale;
+            NewTextureScale.x -= Time.deltaTime;
+            NewTextureScale.y += Time.deltaTime;
+            NewTextureScale.x = Mathf.Clamp(NewTextureScale.x, 0f, 1f);
+            NewTextureScale.y = Mathf.Clamp(NewTextureScale.y, 0f, 1f);
+            GetComponent<Renderer>().material.mainTextureScale = NewTextureScale;
         }
     }
 }

@@ -13,14 +13,14 @@ public class InnerScreen_MissionDone : MonoBehaviour
   {
     // A 1x1 transparent texture: these planes are invisible hit areas drawn over the button art in
     // the background.
-    Texture2D textureT                          = new Texture2D(1,1);
-    textureT.SetPixel(0,0,Color.clear);  
-    textureT.Apply();
+    Texture2D clearTexture                      = new Texture2D(1,1);
+    clearTexture.SetPixel(0,0,Color.clear);  
+    clearTexture.Apply();
     //          name, rect, tex, z, isStatic
     BG_MC = new GUIPlanes("BG_MC",new Rect(0f,0f,1024f,768f),Tex_MissionCompleted_Failed[0],50,true);
-    PlayAgain_MC         = new GUIPlanes("PlayAgain",new Rect(705f,386f,268f,91f),textureT,40,true);
-    LevelScreen_MC       = new GUIPlanes("LevelScreen_MC",new Rect(636,498f,337f,91f),textureT,40,true);
-    HomeMC        = new GUIPlanes("HomeMC",new Rect(819f,609f,154f,91f),textureT,40,true);
+    PlayAgain_MC         = new GUIPlanes("PlayAgain",new Rect(705f,386f,268f,91f),clearTexture,40,true);
+    LevelScreen_MC       = new GUIPlanes("LevelScreen_MC",new Rect(636,498f,337f,91f),clearTexture,40,true);
+    HomeMC        = new GUIPlanes("HomeMC",new Rect(819f,609f,154f,91f),clearTexture,40,true);
     customjstk          = GameObject.Find("CameraFollowPoint").GetComponent<CustomJoyStick>();
   }
   void SaveAmmoData()
@@ -71,24 +71,24 @@ public class InnerScreen_MissionDone : MonoBehaviour
     // gives 2250.
     float CurrentScore = CurrentLevelScore  + 1000.0f * LevelManager.level;
     // A level never played reads 0, so any positive first score becomes the high score.
-    float Score_       = PlayerPrefs.GetInt("Score_" + LevelManager.level);
-    int r              = Mathf.RoundToInt(CurrentScore);
-    if(Score_ < CurrentScore)
+    float HighScore    = PlayerPrefs.GetInt("Score_" + LevelManager.level);
+    int roundedScore   = Mathf.RoundToInt(CurrentScore);
+    if(HighScore < CurrentScore)
     {
-      PlayerPrefs.SetInt("Score_" + LevelManager.level,r);
+      PlayerPrefs.SetInt("Score_" + LevelManager.level,roundedScore);
       PlayerPrefs.Save();
       // Dollars are granted in both branches; only the saved high score and the message differ.
-      Constants.Dollars+= r;
+      Constants.Dollars+= roundedScore;
       Constants.SaveDollarData();
       Mesh_Dollar.text = "New High Score!!" +
-                      "\nMission Score : "+r +" $";
+                      "\nMission Score : "+roundedScore +" $";
     }
     else
     {
-      Constants.Dollars+= r;
+      Constants.Dollars+= roundedScore;
       Constants.SaveDollarData();
       Mesh_Dollar.text = 
-                      "\nMission Score : "+r +" $"
+                      "\nMission Score : "+roundedScore +" $"
                       ;
     }
     SaveOverallScore();
@@ -149,9 +149,9 @@ public class InnerScreen_MissionDone : MonoBehaviour
     // with the screen height.
     Vector3 scale = new Vector3(Screen.width/542f,Screen.height/407f,1.0f) * 1.3f;
     int fontsize = TextPrefab.GetComponent<TextMesh>().fontSize;
-    float xFactor = (float)Screen.height/768f;
-    fontsize = (int)(fontsize * xFactor);
-    scale /= xFactor;
+    float yFactor = (float)Screen.height/768f;
+    fontsize = (int)(fontsize * yFactor);
+    scale /= yFactor;
     Vector3 StartPos = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3(82*Screen.width/1024f,168*Screen.height/768f,50));
     Mesh_Dollar  = Instantiate(TextPrefab).GetComponent<TextMesh>();
     Mesh_Dollar.transform.position = StartPos;

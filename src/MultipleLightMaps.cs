@@ -28,22 +28,22 @@ public class MultipleLightMaps : MonoBehaviour
 
     }
 
-    void InitLightmaps(int YourlightmapNumber, int _Index)
+    void InitLightmaps(int lightmapCount, int lightmapSet)
     {
         LightmapData[] LightMap = LightmapSettings.lightmaps;
 
         LightmapSettings.lightmapsMode = LightmapsMode.SeparateDirectional;
-        // LightmapSettings.lightmaps must hold at least YourlightmapNumber entries, else indexing
+        // LightmapSettings.lightmaps must hold at least lightmapCount entries, else indexing
         // throws.
-        for (int i = 0; i < YourlightmapNumber; i++)
+        for (int i = 0; i < lightmapCount; i++)
         {
             test = LightMap[i].lightmapNear;
-            string Types = "LightMap/" + _Index + "/";
+            string folder = "LightMap/" + lightmapSet + "/";
 
             // Loads e.g. "LightMap/2/LightmapColor-0" from Resources; a missing file gives null.
-            Texture2D TexFar = Resources.Load(Types + "LightmapColor-" + i, typeof(Texture2D)) as Texture2D;
+            Texture2D TexFar = Resources.Load(folder + "LightmapColor-" + i, typeof(Texture2D)) as Texture2D;
             LightMap[i].lightmapFar = TexFar;
-            LightMap[i].lightmapNear = Resources.Load(Types + "LightmapScale-" + i, typeof(Texture2D)) as Texture2D;
+            LightMap[i].lightmapNear = Resources.Load(folder + "LightmapScale-" + i, typeof(Texture2D)) as Texture2D;
         }
         // Changes take effect only once the array is assigned back.
         LightmapSettings.lightmaps = LightMap;

@@ -8,14 +8,14 @@ public class NewNode
     public float TotalScore;
     public NewNode Parent;
     public Vector3 Position;
-    public NewNode(Vector3 loc, NewNode P, Vector3 Destination, float Quanta)
+    public NewNode(Vector3 loc, NewNode parent, Vector3 Destination, float Quanta)
     {
         Position = loc;
-        Parent = P;
-        if (P != null)
+        Parent = parent;
+        if (parent != null)
         {
             
-            SourceScore = P.SourceScore + 1;
+            SourceScore = parent.SourceScore + 1;
         }
         else
         {
@@ -48,8 +48,8 @@ public class BestNodeList
         {
             // Compares only with the current last node: a lower score goes last, otherwise the new
             // node is slotted in before it. Earlier entries stay unordered.
-            NewNode first = nodelist[nodelist.Count - 1];
-            if (n.TotalScore < first.TotalScore)
+            NewNode last = nodelist[nodelist.Count - 1];
+            if (n.TotalScore < last.TotalScore)
             {
                 nodelist.Add(n);
 
@@ -57,9 +57,8 @@ public class BestNodeList
             else
             {
 
-                NewNode temp = first;
                 nodelist[nodelist.Count - 1] = n;
-                nodelist.Add(temp);
+                nodelist.Add(last);
 
             }
         }
@@ -70,9 +69,9 @@ public class BestNodeList
     /// </summary>
     public NewNode PopBestNode()
     {
-        int Length = nodelist.Count - 1;
-        NewNode best = nodelist[Length];
-        nodelist.RemoveAt(Length);
+        int lastIndex = nodelist.Count - 1;
+        NewNode best = nodelist[lastIndex];
+        nodelist.RemoveAt(lastIndex);
         return best;
     }
 }

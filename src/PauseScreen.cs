@@ -3,14 +3,14 @@ using AIS;
 public class PauseScreen : MonoBehaviour 
 {
   public OptionScreen optionscr;
-	Pause p;
+	Pause pause;
 	Rect Main_BG,Level,Restart,Home,Option,Close;
 	public Texture2D Tex_BG;
 
 	// Use this for initialization
 	void Start () 
 	{
-		p = GetComponent<Pause>();
+		pause = GetComponent<Pause>();
 		float xFactor = (float)Screen.width / 1024f;
 		float yFactor = (float)Screen.height / 768f;
 		Main_BG = new Rect
@@ -98,8 +98,8 @@ public class PauseScreen : MonoBehaviour
 			{
 				Time.timeScale = 1f;
         // Undoes the steps Pause took, in reverse, handing input back to Pause.
-        p.customJtstk.enabled = true;
-				p.enabled = true;
+        pause.customJtstk.enabled = true;
+				pause.enabled = true;
 				this.enabled 	 = false;
 			}
 		}

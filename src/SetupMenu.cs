@@ -572,11 +572,11 @@ public class SetupMenu : MonoBehaviour
     {
 
 
-        WeaponData Wp = WeaponsDataDictionary[_name];
+        WeaponData weaponData = WeaponsDataDictionary[_name];
         WeaponDetailsTextMesh[0].text = _name.Replace("ref", string.Empty);
-        WeaponDetailsTextMesh[1].text = "" + Wp.ReloadLimit;
-        WeaponDetailsTextMesh[2].text = (Wp.DelayBtwnFire * 1000) + " ms";
-        WeaponDetailsTextMesh[3].text = "" + Wp.Power;
+        WeaponDetailsTextMesh[1].text = "" + weaponData.ReloadLimit;
+        WeaponDetailsTextMesh[2].text = (weaponData.DelayBtwnFire * 1000) + " ms";
+        WeaponDetailsTextMesh[3].text = "" + weaponData.Power;
         // Melee weapons show " - " for cartridge limit and ammo. Names are compared without regard
         // to case.
         if (_name.ToLower() == "Royal Knife".ToLower() || _name.ToLower() == "Cleaver".ToLower() || _name.ToLower() == "Knife".ToLower())
@@ -586,7 +586,7 @@ public class SetupMenu : MonoBehaviour
         }
         else
         {
-            WeaponDetailsTextMesh[4].text = "" + Wp.Ammo;
+            WeaponDetailsTextMesh[4].text = "" + weaponData.Ammo;
         }
 
         // The bought flag key uses the upper-case name while the equip keys use lower case. Keep
@@ -615,7 +615,7 @@ public class SetupMenu : MonoBehaviour
             Mesh_UnEquip.SetActive(false);
         }
     }
-    void Referesh_Mesh_Ammo(string val)
+    void Refresh_Mesh_Ammo(string val)
     {
         WeaponDetailsTextMesh[4].text = val;
     }
@@ -772,24 +772,24 @@ public class SetupMenu : MonoBehaviour
 
 
     //*************** EQUIP WEAPONS ***************//
-    public static void DoEquipOrUnEquip(string _nameOfWeapn, bool doEquip)
+    public static void DoEquipOrUnEquip(string _nameOfWeapon, bool doEquip)
     {
         // An empty name, or AK 47 (always written first below), with doEquip true falls into the
         // removal branch. PostStart uses that call to rebuild the EQUIPED string and re-flag AK 47
         // without adding anything to the list.
-        if (doEquip && _nameOfWeapn != string.Empty && _nameOfWeapn.ToLower() != "ak 47")
+        if (doEquip && _nameOfWeapon != string.Empty && _nameOfWeapon.ToLower() != "ak 47")
         {
             // List.Add does not check for duplicates. A name equipped twice, for example by
             // PreLoadEquippedWeapons on each entry to the popup, shows up twice in EQUIPED, and
             // List.Remove drops only one copy.
-            ListOfNameOfEquipedWeapons.Add(_nameOfWeapn.ToLower());
-            PlayerPrefs.SetInt("IS_EQUIPED_" + _nameOfWeapn.ToLower(), 1);
+            ListOfNameOfEquipedWeapons.Add(_nameOfWeapon.ToLower());
+            PlayerPrefs.SetInt("IS_EQUIPED_" + _nameOfWeapon.ToLower(), 1);
             PlayerPrefs.Save();
         }
         else
         {
-            ListOfNameOfEquipedWeapons.Remove(_nameOfWeapn.ToLower());
-            PlayerPrefs.DeleteKey("IS_EQUIPED_" + _nameOfWeapn.ToLower());
+            ListOfNameOfEquipedWeapons.Remove(_nameOfWeapon.ToLower());
+            PlayerPrefs.DeleteKey("IS_EQUIPED_" + _nameOfWeapon.ToLower());
             PlayerPrefs.Save();
         }
 
@@ -798,26 +798,26 @@ public class SetupMenu : MonoBehaviour
         // AK 47 is always written first in the EQUIPED string and always flagged as equipped,
         // whatever the call was. So unequipping it only removes it from the list, and the next
         // call of this method flags it again.
-        string equipedWeapnString = GetPerfectNameOfWeapon("AK 47".ToLower()) + "#";
+        string equipedWeaponString = GetPerfectNameOfWeapon("AK 47".ToLower()) + "#";
         PlayerPrefs.SetInt("IS_EQUIPED_" + "AK 47".ToLower(), 1);
         PlayerPrefs.Save();
         int count = 0;
-        foreach (string weapn in ListOfNameOfEquipedWeapons)
+        foreach (string weapon in ListOfNameOfEquipedWeapons)
         {
             // Names are joined with '#' and no separator follows the last one. Take AK 47 with
             // "m4" in the list: the result is "AK 47#M4", given the data names it that way. With
             // an empty list the AK 47 entry still carries a trailing '#'.
             if (count == ListOfNameOfEquipedWeapons.Count - 1)
             {
-                equipedWeapnString += GetPerfectNameOfWeapon(weapn);
+                equipedWeaponString += GetPerfectNameOfWeapon(weapon);
             }
             else
-                equipedWeapnString += GetPerfectNameOfWeapon(weapn) + "#";
+                equipedWeaponString += GetPerfectNameOfWeapon(weapon) + "#";
             count++;
         }
-        PlayerPrefs.SetString("EQUIPED", equipedWeapnString);
+        PlayerPrefs.SetString("EQUIPED", equipedWeaponString);
         PlayerPrefs.Save();
-        CustomDebug.Log("equipedGun :: " + equipedWeapnString);
+        CustomDebug.Log("equipedGun :: " + equipedWeaponString);
     }
     /// <summary>
     /// Maps a lowercase key back to the display name stored in WeaponData.Name. It returns null
@@ -883,17 +883,17 @@ public class SetupMenu : MonoBehaviour
         // GunsData is made of '$'-separated records, each 'Name#delay#power#reloadLimit#cost'. A
         // trailing '$' or a short record throws at the index or at Parse. The keys are lower-case
         // names.
-        string[] WeaponRawData1 = GunsData.text.Split(new char[] { '$' });
+        string[] WeaponRecords = GunsData.text.Split(new char[] { '$' });
 
         WeaponsDataDictionary.Clear();
-        foreach (string RawData in WeaponRawData1)
+        foreach (string Record in WeaponRecords)
         {
-            string[] dataStr1 = RawData.Split(new char[] { '#' });
-            CustomDebug.Log("GUN :: " + dataStr1[0]);
-            string Name = dataStr1[0];
-            float DelayBtwnFire = float.Parse(dataStr1[1], System.Globalization.CultureInfo.InvariantCulture); ;
-            float Power = float.Parse(dataStr1[2], System.Globalization.CultureInfo.InvariantCulture); ;
-            float ReloadLimit = float.Parse(dataStr1[3], System.Globalization.CultureInfo.InvariantCulture); ;
+            string[] Fields = Record.Split(new char[] { '#' });
+            CustomDebug.Log("GUN :: " + Fields[0]);
+            string Name = Fields[0];
+            float DelayBtwnFire = float.Parse(Fields[1], System.Globalization.CultureInfo.InvariantCulture); ;
+            float Power = float.Parse(Fields[2], System.Globalization.CultureInfo.InvariantCulture); ;
+            float ReloadLimit = float.Parse(Fields[3], System.Globalization.CultureInfo.InvariantCulture); ;
 
 
             WeaponData data = new WeaponData();
@@ -901,7 +901,7 @@ public class SetupMenu : MonoBehaviour
             data.DelayBtwnFire = DelayBtwnFire;
             data.Power = Power;
             data.ReloadLimit = ReloadLimit;
-            data.CostOfGun = int.Parse(dataStr1[4]);
+            data.CostOfGun = int.Parse(Fields[4]);
             // The price of a refill is reloadLimit times power, cut down to a whole number. For
             // example 30 and 2.5 give 75.
             data.CostOfEachRound = (int)((ReloadLimit * Power));
@@ -990,10 +990,10 @@ public class SetupMenu : MonoBehaviour
         float width = 0;
         float height = 0;
         int AssignedCounter = 0;
-        int GrpCount = 0;
-        GameObject GUIGrop = new GameObject("WP-Grop" + GrpCount);
-        GUIGrop.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
-        WeaponsGUIGroup.Add(GUIGrop);
+        int GroupCount = 0;
+        GameObject WeaponGroup = new GameObject("WP-Grop" + GroupCount);
+        WeaponGroup.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
+        WeaponsGUIGroup.Add(WeaponGroup);
 
         foreach (Texture2D tex in AllWeapons)
         {
@@ -1003,7 +1003,7 @@ public class SetupMenu : MonoBehaviour
             if (AssignedCounter < 3)
             {
                 Mesh_AllWeapons[i] = new GUIPlanes(tex.name, new Rect(40 + (tex.width + 60) * AssignedCounter, 167, tex.width, tex.height), tex, 40, true);
-                Mesh_AllWeapons[i].TheAssignedPlane.transform.parent = GUIGrop.transform;
+                Mesh_AllWeapons[i].TheAssignedPlane.transform.parent = WeaponGroup.transform;
 
                 #region --- Setting Up Wepon Name Text on Top of Guns ---
                 Vector3 tScale = new Vector3(Screen.width / 542.0f, Screen.height / 407.0f, 1) * 1.3f;
@@ -1029,7 +1029,7 @@ public class SetupMenu : MonoBehaviour
             {
 
                 Mesh_AllWeapons[i] = new GUIPlanes(tex.name, new Rect(40 + (tex.width + 60) * (AssignedCounter - 3), 358, tex.width, tex.height), tex, 40, true);
-                Mesh_AllWeapons[i].TheAssignedPlane.transform.parent = GUIGrop.transform;
+                Mesh_AllWeapons[i].TheAssignedPlane.transform.parent = WeaponGroup.transform;
 
                 #region --- Setting Up Wepon Name Text on Top of Guns ---
                 Vector3 tScale = new Vector3(Screen.width / 542.0f, Screen.height / 407.0f, 1) * 1.3f;
@@ -1055,11 +1055,11 @@ public class SetupMenu : MonoBehaviour
             if (AssignedCounter == 6 && i < AllWeapons.Length - 1)
             {
                 AssignedCounter = 0;
-                GrpCount++;
+                GroupCount++;
 
-                GUIGrop = new GameObject("WP-Grop" + GrpCount);
-                GUIGrop.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
-                WeaponsGUIGroup.Add(GUIGrop);
+                WeaponGroup = new GameObject("WP-Grop" + GroupCount);
+                WeaponGroup.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
+                WeaponsGUIGroup.Add(WeaponGroup);
 
             }
             i++;
@@ -1067,25 +1067,25 @@ public class SetupMenu : MonoBehaviour
         Mesh_Play = new GUIPlanes("Play", new Rect((1024 - Tex_Play.width) / 2f, 706 - (Tex_Play.height) - offsetY, Tex_Play.width, Tex_Play.height), Tex_Play, 50, true);
 
         SetWeaponDetailsPopUpGUI();
-        Vector3 tScale1 = new Vector3(Screen.width / 542.0f, Screen.height / 407.0f, 1) * 1.3f;
-        int ftSize1 = TextPrefab.GetComponent<TextMesh>().fontSize;
+        Vector3 dollarScale = new Vector3(Screen.width / 542.0f, Screen.height / 407.0f, 1) * 1.3f;
+        int dollarFontSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
 
-        float vRatio1 = ((float)Screen.height) / ((float)768);
-        ftSize1 = (int)(ftSize1 * vRatio1);
-        tScale1 = tScale1 / vRatio1;
+        float dollarRatio = ((float)Screen.height) / ((float)768);
+        dollarFontSize = (int)(dollarFontSize * dollarRatio);
+        dollarScale = dollarScale / dollarRatio;
 
 
-        Vector2 p1 = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3((370) * Screen.width / 1024.0f, (744) * Screen.height / 768.0f, 50f));
-        TextMesh t1 = (Instantiate(TextPrefab) as GameObject).GetComponent<TextMesh>();
-        t1.transform.position = (p1);
-        t1.text = "" + Constants.Dollars;
-        t1.transform.localScale = tScale1;
-        t1.fontSize = (ftSize1);
-        t1.anchor = TextAnchor.MiddleRight;
-        t1.alignment = TextAlignment.Right;
-        t1.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
-        Mesh_Dollar2 = t1;
+        Vector2 dollarPoint = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3((370) * Screen.width / 1024.0f, (744) * Screen.height / 768.0f, 50f));
+        TextMesh dollarText = (Instantiate(TextPrefab) as GameObject).GetComponent<TextMesh>();
+        dollarText.transform.position = (dollarPoint);
+        dollarText.text = "" + Constants.Dollars;
+        dollarText.transform.localScale = dollarScale;
+        dollarText.fontSize = (dollarFontSize);
+        dollarText.anchor = TextAnchor.MiddleRight;
+        dollarText.alignment = TextAlignment.Right;
+        dollarText.transform.parent = GUIPlanes.GetGUIGroup("WeaponScreen").transform;
+        Mesh_Dollar2 = dollarText;
 
         GUIPlanes.PackAndCompress();
 
@@ -1217,28 +1217,28 @@ public class SetupMenu : MonoBehaviour
                 {
                     GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
                     CustomDebug.Log("ClickedGun.name.ToLower() :: " + ClickedGun.TheAssignedPlane.name.ToLower());
-                    WeaponData Wp = WeaponsDataDictionary[ClickedGun.TheAssignedPlane.name.ToLower()];
-                    if (!Wp.AddRound())
+                    WeaponData weaponData = WeaponsDataDictionary[ClickedGun.TheAssignedPlane.name.ToLower()];
+                    if (!weaponData.AddRound())
                     {
                         CustomDebug.Log("Not Enough Dollars");
                     }
                     RefreshDollarMesh();
-                    Referesh_Mesh_Ammo("" + Wp.Ammo);
+                    Refresh_Mesh_Ammo("" + weaponData.Ammo);
                 }
                 else if (Mesh_Buy.rect.Contains(mousePos) && Mesh_Buy.isActive)
                 {
                     GetComponent<AudioSource>().PlayOneShot(ButtonClickSound);
-                    WeaponData Wp = WeaponsDataDictionary[ClickedGun.TheAssignedPlane.name.ToLower()];
-                    if (!Wp.BuyWeapon())
+                    WeaponData weaponData = WeaponsDataDictionary[ClickedGun.TheAssignedPlane.name.ToLower()];
+                    if (!weaponData.BuyWeapon())
                     {
                         CustomDebug.Log("Not Enough Dollars");
                     }
                     else
                     {
-                        SetAndShowGUIDataOfSelectedWeapon(Wp.Name.ToLower());
+                        SetAndShowGUIDataOfSelectedWeapon(weaponData.Name.ToLower());
                     }
                     RefreshDollarMesh();
-                    Referesh_Mesh_Ammo("" + Wp.Ammo);
+                    Refresh_Mesh_Ammo("" + weaponData.Ammo);
                 }
                 else if (Mesh_Equip.rect.Contains(mousePos) && Mesh_Equip.isActive)
                 {

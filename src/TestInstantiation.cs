@@ -16,9 +16,9 @@ public class TestInstantiation : MonoBehaviour {
 	/// </summary>
 	void Create()
 	{
-		GameObject me  = (GameObject.Instantiate(TestEnemy , transform.position, TestEnemy.transform.rotation) as GameObject);
+		GameObject enemy  = (GameObject.Instantiate(TestEnemy , transform.position, TestEnemy.transform.rotation) as GameObject);
 		
-		me.SetActive(true);
+		enemy.SetActive(true);
 		
 		
 		if(counter < 10)

@@ -39,10 +39,10 @@ public class TheEnemyHealth : MonoBehaviour {
             }
 
 
-			GameObject fond = FindChildRecursive(_name, go);
-			if(fond)
+			GameObject found = FindChildRecursive(_name, go);
+			if(found)
 			{
-				return fond;
+				return found;
 			}
 
         }
@@ -130,16 +130,16 @@ public class TheEnemyHealth : MonoBehaviour {
 
         Vector3 Position = bltclass.HitPoint;
 
-        GameObject _BloodSpray = _bloodSprayPoolManager.GetBloodSpray(false);
+        GameObject bloodSpray = _bloodSprayPoolManager.GetBloodSpray(false);
 
-        _BloodSpray.transform.position = Position;
+        bloodSpray.transform.position = Position;
 
-        _BloodSpray.transform.rotation = Quaternion.LookRotation((bltclass.ShooterLocation - transform.position).normalized);
+        bloodSpray.transform.rotation = Quaternion.LookRotation((bltclass.ShooterLocation - transform.position).normalized);
 
-        _BloodSpray.transform.parent = transform;
+        bloodSpray.transform.parent = transform;
 
 
-        _BloodSpray.SetActive(true);
+        bloodSpray.SetActive(true);
 
         GenerateBloodSplatter(Position);
 
@@ -203,13 +203,13 @@ public class TheEnemyHealth : MonoBehaviour {
         // keeps the decal above the surface.
         if (Physics.Raycast(pos, -Vector3.up, out hit, 100, lsMask))
         {
-            Vector3 hpos = hit.point + Vector3.up * 0.01f;
-            GameObject _b = _BloodSplatterPoolManager.GetObjectFromPool(false);
+            Vector3 splatPosition = hit.point + Vector3.up * 0.01f;
+            GameObject splat = _BloodSplatterPoolManager.GetObjectFromPool(false);
 
 
-            _b.transform.position = hpos;
+            splat.transform.position = splatPosition;
 
-            _b.SetActive(true);
+            splat.SetActive(true);
         }
     }
 }

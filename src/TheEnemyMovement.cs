@@ -17,7 +17,7 @@ public class TheEnemyMovement : MonoBehaviour
 	public Transform FireTrail;
 	private GameObject HideLocCube;
 	bool ToBeFollowed;
-	GameObject muzzel; 
+	GameObject muzzle; 
 	public Vector3  Velocity;
 	public string WalkAnimation;
 	public string RunAnimation;
@@ -50,7 +50,7 @@ public class TheEnemyMovement : MonoBehaviour
 	public float VisionConeAngle =  60f;
 	float VisionConeCosine;
 	public float DelayBetweenEachShot = 0.01f;
-	float DelayBetwwnShotCounter;
+	float LastShotTime;
 	public float HearingError = 0.1f;
 
 	public GameObject MyGun;
@@ -96,17 +96,17 @@ public class TheEnemyMovement : MonoBehaviour
 	/// </summary>
 	Vector3 HearingErrorManifestation(Vector3 pos)
 	{
-		Vector3 Errorvector = new Vector3(Random.Range(-HearingError, HearingError),Random.Range(-HearingError, HearingError), Random.Range(-HearingError, HearingError));
+		Vector3 errorVector = new Vector3(Random.Range(-HearingError, HearingError),Random.Range(-HearingError, HearingError), Random.Range(-HearingError, HearingError));
 
-		return pos + Errorvector;
+		return pos + errorVector;
 	}
 
 
 	void Awake()
 	{	
-		LateAwakee();
+		LateAwake();
 	}
-	void LateAwakee()
+	void LateAwake()
 	{
 		ThePlayer = GameObject.FindGameObjectWithTag("Player").transform;
 
@@ -165,15 +165,15 @@ public class TheEnemyMovement : MonoBehaviour
 		Vector3 OffSet = new Vector3(-0.02596076f, -0.004126155f, 0.1172561f);
 
 		Vector3 Rotation = Vector3.up*90f;
-		muzzel = (GameObject)GameObject.Instantiate(MassMuzzelFlashAdd.MuzzelP);
+		muzzle = (GameObject)GameObject.Instantiate(MassMuzzelFlashAdd.MuzzelP);
 		
-		muzzel.transform.parent = FireTrail;
-		muzzel.transform.localPosition = OffSet; 
-		muzzel.transform.localEulerAngles = Rotation; 
+		muzzle.transform.parent = FireTrail;
+		muzzle.transform.localPosition = OffSet; 
+		muzzle.transform.localEulerAngles = Rotation; 
 		
-		muzzel.transform.parent = FireTrail.transform.parent;
+		muzzle.transform.parent = FireTrail.transform.parent;
 		
-		muzzel.SetActive(false);
+		muzzle.SetActive(false);
 	}
 
 
@@ -320,12 +320,12 @@ public class TheEnemyMovement : MonoBehaviour
 		// Layers 2, 8, 16 and 17 are ignored so they do not block line of sight.
 		int layerBitFilter = ~((1<<2) | (1<<8) | (1<<16) | (1<<17));
 		
-		bool visibilityChecK = Physics.Linecast(transform.position , AimingPoint.transform.position, layerBitFilter);
+		bool lineBlocked = Physics.Linecast(transform.position , AimingPoint.transform.position, layerBitFilter);
 		
 		
 		
 		// A clear line also refreshes the shared last-known player position.
-		if(!visibilityChecK)
+		if(!lineBlocked)
 		{
 			EnemyHearingAndCommunication.LastPositionOfPlayerWhenSoundWasHeard = AimingPoint.transform.position;
 			
@@ -435,22 +435,22 @@ public class TheEnemyMovement : MonoBehaviour
 						Vector3 direction = TheMainObject.transform.TransformDirection(targetDir);
 
 						Ray ray = new Ray( navMeshAgent.destination , direction);
-						float blindIncreament = 1;
+						float PointAlongRay = 1;
 						
 						// Walks the ray in 0.05 steps until a 0.6 sphere touches nothing but layer
 						// 9, no farther than RangeOfView.
 						int layerBitFilter = ~(1<<9); 
 
-						Vector3 resultPoint = ray.GetPoint(blindIncreament);
+						Vector3 resultPoint = ray.GetPoint(PointAlongRay);
 						resultPoint.y = TheMainObject.transform.position.y;
 						
 						Collider[] hitColliders = Physics.OverlapSphere(resultPoint, 0.6f,layerBitFilter );
 						
-						while(hitColliders.Length > 0 && blindIncreament < RangeOfView)
+						while(hitColliders.Length > 0 && PointAlongRay < RangeOfView)
 						{
-							blindIncreament+= 0.05f;
+							PointAlongRay+= 0.05f;
 
-							resultPoint = ray.GetPoint(blindIncreament);
+							resultPoint = ray.GetPoint(PointAlongRay);
 							resultPoint.y = TheMainObject.transform.position.y;
 
 							hitColliders = Physics.OverlapSphere(resultPoint, 0.6f,layerBitFilter );
@@ -504,24 +504,24 @@ public class TheEnemyMovement : MonoBehaviour
 		}
 		
 		
-		GameObject Obs = hitColliders[Random.Range(0,hitColliders.Length)].gameObject;
+		GameObject cover = hitColliders[Random.Range(0,hitColliders.Length)].gameObject;
 		
-		HiddenSpotObject = Obs;
+		HiddenSpotObject = cover;
 
 
-		Vector3 Orig = Obs.GetComponent<Collider>().bounds.center;
+		Vector3 coverCenter = cover.GetComponent<Collider>().bounds.center;
 
-		Orig.y = TheMainObject.transform.position.y ;
+		coverCenter.y = TheMainObject.transform.position.y ;
 
-		Vector3 _pPos = ThePlayer.transform.position;
-		_pPos.y = TheMainObject.transform.position.y ;
+		Vector3 playerPosition = ThePlayer.transform.position;
+		playerPosition.y = TheMainObject.transform.position.y ;
 		
 		// Points from the player through the cover, so the hiding spot is on the far side of the
 		// obstacle.
-		Vector3 direction = (Orig - _pPos).normalized;
+		Vector3 direction = (coverCenter - playerPosition).normalized;
 		
 		
-		Ray ray = new Ray(Orig, direction);
+		Ray ray = new Ray(coverCenter, direction);
 		
 		float PointAlongRay = 1;
 
@@ -783,21 +783,21 @@ public class TheEnemyMovement : MonoBehaviour
 		navMeshAgent.speed = 0;
 
 
-		int Ran = (Random.Range(0,100)%3);
+		int action = (Random.Range(0,100)%3);
 		
-		if(Ran == 0 )
+		if(action == 0 )
 		{
 			
 			
 			TheMainObject.GetComponent<Animation>().CrossFade("AH1");
 			
 		}
-		else if(Ran == 1)
+		else if(action == 1)
 		{
 			TheMainObject.GetComponent<Animation>().CrossFade("AH2");
 			
 		}
-		else if(Ran == 2)
+		else if(action == 2)
 		{
 			TheMainObject.GetComponent<Animation>().CrossFade("AhhMyWeapon");
 
@@ -838,12 +838,12 @@ public class TheEnemyMovement : MonoBehaviour
 		
 			Vector3 fromCone = transform.TransformDirection(Vector3.forward);
 			
-			Vector3 toplayer = ThePlayer.position - transform.position;
+			Vector3 toPlayer = ThePlayer.position - transform.position;
 			
 			int layerBitFilter = ~((1<<2) | (1<<8) | (1<<16) | (1<<17));
 			
 			
-			bool OnCone = Vector3.Dot(fromCone, toplayer.normalized ) > VisionConeCosine;
+			bool OnCone = Vector3.Dot(fromCone, toPlayer.normalized ) > VisionConeCosine;
 			
 			
 			if(OnCone && !Physics.Linecast(transform.position , AimingPoint.transform.position, layerBitFilter))
@@ -876,7 +876,7 @@ public class TheEnemyMovement : MonoBehaviour
 	void HideFireTrail()
 	{
 		FireTrail.gameObject.SetActive(false);
-		muzzel.SetActive(false);
+		muzzle.SetActive(false);
 		
 		
 		MyGun.transform.Translate(Vector3.forward * 0.05f);
@@ -885,9 +885,9 @@ public class TheEnemyMovement : MonoBehaviour
 	void Shoot()
 	{
 		// With the default 0.01 s delay the real fire rate is bounded by the 0.3 to 0.6 s AI tick.
-		if(Time.time - DelayBetwwnShotCounter >= DelayBetweenEachShot)
+		if(Time.time - LastShotTime >= DelayBetweenEachShot)
 		{
-			DelayBetwwnShotCounter = Time.time;
+			LastShotTime = Time.time;
 			
 		}
 		else
@@ -902,15 +902,15 @@ public class TheEnemyMovement : MonoBehaviour
 		{
 			
 			
-			Vector3 HitP =  hit.point;		
+			Vector3 hitPoint =  hit.point;		
 			
 			
 			
-			GameObject HiT = hit.collider.gameObject;
+			GameObject hitObject = hit.collider.gameObject;
 
 			BulletClass bltclass = new BulletClass();
 			
-			bltclass.HitPoint = HitP;
+			bltclass.HitPoint = hitPoint;
 			bltclass.ShooterLocation = transform.position;
 			bltclass.BulletTag = BulletClass.BULLETTAG.RIFLE;
 
@@ -920,7 +920,7 @@ public class TheEnemyMovement : MonoBehaviour
 			FireTrail.gameObject.SetActive(true);
 		
 			
-			muzzel.SetActive(true);
+			muzzle.SetActive(true);
 			
 			
 			Invoke("HideFireTrail",0.06f);
@@ -934,7 +934,7 @@ public class TheEnemyMovement : MonoBehaviour
 			FireTrail.transform.localScale = scl;
 			
 			
-			HiT.SendMessage("DamageAquired", bltclass, SendMessageOptions.DontRequireReceiver);
+			hitObject.SendMessage("DamageAquired", bltclass, SendMessageOptions.DontRequireReceiver);
 			
 			NumberOfShootsFired ++;
 
