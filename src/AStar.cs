@@ -156,8 +156,7 @@ public class AStarAlgorithm : MonoBehaviour {
     int RandomQuanta()
     {
         // The int upper bound is exclusive, so Quanta 3 and scale 2 give 3, 4 or 5.
-        int RandQuanta = UnityEngine.Random.Range((int)Quanta, (int)(Quanta * QuantaScale));
-        return RandQuanta;
+        return UnityEngine.Random.Range((int)Quanta, (int)(Quanta * QuantaScale));
     }
 
     void Process2()

@@ -302,15 +302,13 @@ public class EnemyController : MonoBehaviour {
             RaycastHit hit;
             if (Physics.Raycast(FireLineObject.transform.position, transform.forward, out hit, _EnemyBrain.FieldOfView))
             {
-                Vector3 hitPoint = hit.point;
-                GameObject hitObject = hit.collider.gameObject;
                 // Damage applies only when the first thing hit is an object named exactly
                 // "TheShooter"; walls in between block it.
-                if (hitObject.name == "TheShooter")
+                if (hit.collider.gameObject.name == "TheShooter")
                 {
 
                     BulletClass _BulletClass = new BulletClass();
-                    _BulletClass.HitPoint = hitPoint;
+                    _BulletClass.HitPoint = hit.point;
                     _BulletClass.BulletTag = BulletClass.BULLETTAG.RIFLE;
                     _BulletClass.ShooterLocation = transform.position;
                     _EnemyBrain.ThePlayer.SendMessage("DamageAquired", _BulletClass, SendMessageOptions.DontRequireReceiver);
@@ -334,14 +332,12 @@ public class EnemyController : MonoBehaviour {
             RaycastHit hit;
             if (Physics.Raycast(FireLineObject.transform.position, transform.forward, out hit, _EnemyBrain.FieldOfView))
             {
-                Vector3 hitPoint = hit.point;
-                GameObject hitObject = hit.collider.gameObject;
-                if (hitObject.name == "TheShooter")
+                if (hit.collider.gameObject.name == "TheShooter")
                 {
 
                     BulletClass _BulletClass = new BulletClass();
 
-                    _BulletClass.HitPoint = hitPoint;
+                    _BulletClass.HitPoint = hit.point;
                     _BulletClass.BulletTag = BulletClass.BULLETTAG.SNIPER;
                     _BulletClass.ShooterLocation = transform.position;
                     _EnemyBrain.ThePlayer.SendMessage("DamageAquired", _BulletClass, SendMessageOptions.DontRequireReceiver);

@@ -155,7 +155,7 @@ public class EnemyHealth : MonoBehaviour {
 			if(!DeathCalled)
 			{
 				// Picks Hurt1 or Hurt2 at random.
-				GetComponent<Animation>().CrossFade("Hurt"+ (int)(Random.Range(0,100)%2+1));
+				GetComponent<Animation>().CrossFade("Hurt"+ (Random.Range(0,100)%2+1));
 				Invoke("RevertToStandingShoot",1.5f);
 			}
 	}

@@ -36,9 +36,9 @@ public class GUIPlanes {
     Aspect          = (float)Screen.width/(float)Screen.height;
     // Width / (width/height) reduces to Screen.height, so one world unit maps to half a pixel of
     // screen height.
-    cameraAssigned.orthographicSize =(float)Screen.width / (Aspect);
-    xFactor = (float)Screen.width /1024f;
-    yFactor = (float)Screen.height/768f;
+    cameraAssigned.orthographicSize =Screen.width / Aspect;
+    xFactor = Screen.width /1024f;
+    yFactor = Screen.height/768f;
     // The smaller factor of the 1024x768 design size; at 2048x1152 that is min(2.0, 1.5) = 1.5.
     CommonMultiple = xFactor < yFactor ? xFactor : yFactor;
     listOfRectTemp.Clear();

@@ -24,7 +24,7 @@ public class HardwareBack : MonoBehaviour
         {
             // An open options or help screen absorbs Escape on every menu; on the first menu it
             // toggles the exit screen.
-            if (SetupMenuInstance.MenuIndex == 0)
+            if (SetupMenuInstance.MenuIndex == SetupMenu.MenuType.MainMenu)
             {
                 if(OsInstance.enabled || HSInstance.enabled)
                 {

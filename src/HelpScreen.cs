@@ -15,8 +15,6 @@ public class HelpScreen : MonoBehaviour
     stupMenu = GetComponent<SetupMenu>();
     // The screen starts hidden and another component enables it.
     enabled = false;
-    float xFactor = (float)Screen.width / 1024f;
-    float yFactor = (float)Screen.height / 768f;
 	}
   void OnEnable()
   {

@@ -149,7 +149,7 @@ public class InnerScreen_MissionDone : MonoBehaviour
     // with the screen height.
     Vector3 scale = new Vector3(Screen.width/542f,Screen.height/407f,1.0f) * 1.3f;
     int fontsize = TextPrefab.GetComponent<TextMesh>().fontSize;
-    float yFactor = (float)Screen.height/768f;
+    float yFactor = Screen.height/768f;
     fontsize = (int)(fontsize * yFactor);
     scale /= yFactor;
     Vector3 StartPos = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3(82*Screen.width/1024f,168*Screen.height/768f,50));

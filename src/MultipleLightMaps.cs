@@ -41,8 +41,7 @@ public class MultipleLightMaps : MonoBehaviour
             string folder = "LightMap/" + lightmapSet + "/";
 
             // Loads e.g. "LightMap/2/LightmapColor-0" from Resources; a missing file gives null.
-            Texture2D TexFar = Resources.Load(folder + "LightmapColor-" + i, typeof(Texture2D)) as Texture2D;
-            LightMap[i].lightmapFar = TexFar;
+            LightMap[i].lightmapFar = Resources.Load(folder + "LightmapColor-" + i, typeof(Texture2D)) as Texture2D;
             LightMap[i].lightmapNear = Resources.Load(folder + "LightmapScale-" + i, typeof(Texture2D)) as Texture2D;
         }
         // Changes take effect only once the array is assigned back.

@@ -23,8 +23,8 @@ public class OptionScreen : MonoBehaviour {
 		BlackTexture = new Texture2D(1,1);
 		BlackTexture.SetPixel(0,0,new Color(0,0,0,0.8f));
 		BlackTexture.Apply();
-    float xFactor = (float)Screen.width / 1024f;
-    float yFactor = (float)Screen.height / 768f;
+    float xFactor = Screen.width / 1024f;
+    float yFactor = Screen.height / 768f;
     Rect_MainOption = new Rect
                     (
                       (Screen.width -  MainOption.width * xFactor) / 2.0f,

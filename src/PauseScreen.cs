@@ -11,8 +11,8 @@ public class PauseScreen : MonoBehaviour
 	void Start () 
 	{
 		pause = GetComponent<Pause>();
-		float xFactor = (float)Screen.width / 1024f;
-		float yFactor = (float)Screen.height / 768f;
+		float xFactor = Screen.width / 1024f;
+		float yFactor = Screen.height / 768f;
 		Main_BG = new Rect
 										(
 											(Screen.width - Tex_BG.width * xFactor) / 2.0f,

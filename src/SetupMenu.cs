@@ -246,14 +246,13 @@ public class SetupMenu : MonoBehaviour
         Mesh_PlayerIcon = new GUIPlanes("PlayerIcon", new Rect(73, 50, 595, 631), PlayerIcon, 50, true);
         Mesh_GameNameText = new GUIPlanes("GameName", new Rect(10, 430, 729, 228), GameNameText, 40, true);
 
-        float i = 0;
         // Story sits below a slot the height of the Achievement texture, 20 px from the top plus a
         // 10 px gap.
-        i = 20 + Achievement.height;
+        float y = 20 + Achievement.height;
 
-        Mesh_Story = new GUIPlanes("Story", new Rect(1014 - Story.width, i + 10, Story.width, Story.height), Story, 50, true);
+        Mesh_Story = new GUIPlanes("Story", new Rect(1014 - Story.width, y + 10, Story.width, Story.height), Story, 50, true);
 
-        i += 10 + Story.height;
+        y += 10 + Story.height;
 
         Mesh_HelpBtn = new GUIPlanes("Help", new Rect(1014 - HelpBtn.width, 648 - HelpBtn.height, HelpBtn.width, HelpBtn.height), HelpBtn, 50, true);
 
@@ -436,13 +435,13 @@ public class SetupMenu : MonoBehaviour
         Vector3 tScale = new Vector3(Screen.width / 542.0f, Screen.height / 407.0f, 1) * 1.3f;
         int ftSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
-        float vRatio = ((float)Screen.height) / ((float)768);
+        float vRatio = Screen.height / 768f;
         ftSize = (int)(ftSize * vRatio);
         tScale = tScale / vRatio;
 
         // Turns the 1024x768 design point (390,744) into pixels and then into world space at depth
         // 50. Design y is measured from the bottom here, unlike the rects.
-        Vector3 pos = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3((390) * Screen.width / (float)1024, (744) * Screen.height / (float)768, 50f));
+        Vector3 pos = GUIPlanes.cameraAssigned.ScreenToWorldPoint(new Vector3(390 * Screen.width / 1024f, 744 * Screen.height / 768f, 50f));
 
         Mesh_Dollar = (Instantiate(TextPrefab) as GameObject).GetComponent<TextMesh>();
         Mesh_Dollar.transform.position = pos;
@@ -642,7 +641,7 @@ public class SetupMenu : MonoBehaviour
         int ftSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
 
-        float vRatio = ((float)Screen.height) / ((float)768);
+        float vRatio = Screen.height / 768f;
         ftSize = (int)(ftSize * vRatio);
         tScale = tScale / vRatio;
 
@@ -891,9 +890,9 @@ public class SetupMenu : MonoBehaviour
             string[] Fields = Record.Split(new char[] { '#' });
             CustomDebug.Log("GUN :: " + Fields[0]);
             string Name = Fields[0];
-            float DelayBtwnFire = float.Parse(Fields[1], System.Globalization.CultureInfo.InvariantCulture); ;
-            float Power = float.Parse(Fields[2], System.Globalization.CultureInfo.InvariantCulture); ;
-            float ReloadLimit = float.Parse(Fields[3], System.Globalization.CultureInfo.InvariantCulture); ;
+            float DelayBtwnFire = float.Parse(Fields[1], System.Globalization.CultureInfo.InvariantCulture);
+            float Power = float.Parse(Fields[2], System.Globalization.CultureInfo.InvariantCulture);
+            float ReloadLimit = float.Parse(Fields[3], System.Globalization.CultureInfo.InvariantCulture);
 
 
             WeaponData data = new WeaponData();
@@ -1010,7 +1009,7 @@ public class SetupMenu : MonoBehaviour
                 int ftSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
 
-                float vRatio = ((float)Screen.height) / ((float)768);
+                float vRatio = Screen.height / 768f;
                 ftSize = (int)(ftSize * vRatio * 0.8f);
                 tScale = tScale / vRatio;
 
@@ -1036,7 +1035,7 @@ public class SetupMenu : MonoBehaviour
                 int ftSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
 
-                float vRatio = ((float)Screen.height) / ((float)768);
+                float vRatio = Screen.height / 768f;
                 ftSize = (int)(ftSize * vRatio * 0.8f);
                 tScale = tScale / vRatio;
 
@@ -1071,7 +1070,7 @@ public class SetupMenu : MonoBehaviour
         int dollarFontSize = TextPrefab.GetComponent<TextMesh>().fontSize;
 
 
-        float dollarRatio = ((float)Screen.height) / ((float)768);
+        float dollarRatio = Screen.height / 768f;
         dollarFontSize = (int)(dollarFontSize * dollarRatio);
         dollarScale = dollarScale / dollarRatio;
 
@@ -1397,18 +1396,18 @@ public class SetupMenu : MonoBehaviour
         if (AIS.InputX.enabled && MenuIndex == MenuType.LevelScreen && !isDayNightSelectionScreen)
         {
             if (!isLevelOpen[1])
-                GUI.DrawTexture(LevelScreen_Mesh_LvlText[1].rect, (Texture)Tex_LockButton);
+                GUI.DrawTexture(LevelScreen_Mesh_LvlText[1].rect, Tex_LockButton);
             if (!isLevelOpen[2])
-                GUI.DrawTexture(LevelScreen_Mesh_LvlText[2].rect, (Texture)Tex_LockButton);
+                GUI.DrawTexture(LevelScreen_Mesh_LvlText[2].rect, Tex_LockButton);
 
             if (!isLevelOpen[3])
-                GUI.DrawTexture(LevelScreen_Mesh_LvlText[3].rect, (Texture)Tex_LockButton);
+                GUI.DrawTexture(LevelScreen_Mesh_LvlText[3].rect, Tex_LockButton);
 
             if (!isLevelOpen[4])
-                GUI.DrawTexture(LevelScreen_Mesh_LvlText[4].rect, (Texture)Tex_LockButton);
+                GUI.DrawTexture(LevelScreen_Mesh_LvlText[4].rect, Tex_LockButton);
 
             if (!isLevelOpen[5])
-                GUI.DrawTexture(LevelScreen_Mesh_LvlText[5].rect, (Texture)Tex_LockButton);
+                GUI.DrawTexture(LevelScreen_Mesh_LvlText[5].rect, Tex_LockButton);
 
         }
     }

@@ -106,7 +106,7 @@ public class TheEnemyHealth : MonoBehaviour {
         // Parameter lookups that throw fall back to a flat 10 damage.
         try
         {
-            if (bltclass.weaponParameters.WeaponType == 0)
+            if (bltclass.weaponParameters.WeaponType == WeaponParameters.Weapon.Melee)
             {
                 if (bltclass.weaponParameters.attackMode == WeaponParameters.AttackMode.CRITICALHIT)
                 {
@@ -162,9 +162,9 @@ public class TheEnemyHealth : MonoBehaviour {
 
             try
             {
-                // Weapon type 5 throws the ragdoll away from the shooter instead of from the hit
+                // An explosive weapon throws the ragdoll away from the shooter instead of from the hit
                 // point.
-                if (bltclass.weaponParameters.WeaponType != 5)
+                if (bltclass.weaponParameters.WeaponType != WeaponParameters.Weapon.Explosive)
                 {
                     SendMessage("ActivateRagdoll", bltclass.HitPoint, SendMessageOptions.DontRequireReceiver);
                 }

@@ -65,9 +65,7 @@ public class TheEnemyMovement : MonoBehaviour
 	private void FootStep()
 	{
         
-		Vector3 speedOfMe = navMeshAgent.velocity;
-
-		float sqrSpeedOfme = speedOfMe.sqrMagnitude;
+		float sqrSpeedOfme = navMeshAgent.velocity.sqrMagnitude;
 
 		if(sqrSpeedOfme != 0)
 		{
@@ -902,15 +900,13 @@ public class TheEnemyMovement : MonoBehaviour
 		{
 			
 			
-			Vector3 hitPoint =  hit.point;		
 			
 			
 			
-			GameObject hitObject = hit.collider.gameObject;
 
 			BulletClass bltclass = new BulletClass();
 			
-			bltclass.HitPoint = hitPoint;
+			bltclass.HitPoint = hit.point;
 			bltclass.ShooterLocation = transform.position;
 			bltclass.BulletTag = BulletClass.BULLETTAG.RIFLE;
 
@@ -934,7 +930,7 @@ public class TheEnemyMovement : MonoBehaviour
 			FireTrail.transform.localScale = scl;
 			
 			
-			hitObject.SendMessage("DamageAquired", bltclass, SendMessageOptions.DontRequireReceiver);
+			hit.collider.gameObject.SendMessage("DamageAquired", bltclass, SendMessageOptions.DontRequireReceiver);
 			
 			NumberOfShootsFired ++;
 
